@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Profile_Web_Check : MonoBehaviour {
+
+	void Awake () {
+
+						
+						
+
+	}
+}
