@@ -1,0 +1,182 @@
+// Stand-in for Unity 4's cameras, renderers, materials, textures, meshes, text meshes, lights, audio
+// and animation: they keep the values scripts set and return them; nothing is drawn or played.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+		public bool orthographic;
+		float Aspect = -1;
+		public float aspect { get { return Aspect > 0 ? Aspect : (float)Screen.width / Screen.height; } set { Aspect = value; } }
+		public void ResetAspect() { Aspect = -1; }
+
+		// The enabled camera tagged MainCamera.
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject g in GameObject.FindGameObjectsWithTag("MainCamera"))
+				{
+					Camera c = g.GetComponent<Camera>();
+					if (c != null && c.enabled) return c;
+				}
+				return null;
+			}
+		}
+
+		// Half the view's height and width at one unit in front of the camera.
+		Vector2 Half_View { get { float h = orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); return new Vector2(h * aspect, h); } }
+
+		public Ray ScreenPointToRay(Vector3 p)
+		{
+			float nx = p.x / Screen.width * 2 - 1, ny = p.y / Screen.height * 2 - 1;
+			Vector2 half = Half_View;
+			if (orthographic)
+				return new Ray(transform.position + transform.right * nx * half.x + transform.up * ny * half.y, transform.forward);
+			return new Ray(transform.position, transform.forward + transform.right * nx * half.x + transform.up * ny * half.y);
+		}
+
+		public Vector3 WorldToScreenPoint(Vector3 world)
+		{
+			Vector3 local = transform.InverseTransformDirection(world - transform.position);
+			Vector2 half = Half_View;
+			float nx = orthographic ? local.x / half.x : local.x / local.z / half.x;
+			float ny = orthographic ? local.y / half.y : local.y / local.z / half.y;
+			return new Vector3((nx + 1) * 0.5f * Screen.width, (ny + 1) * 0.5f * Screen.height, local.z);
+		}
+	}
+
+	public class Texture : Object
+	{
+		public int width = 256, height = 256;
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		internal Texture2D() { }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		public Texture mainTexture;
+		public Vector2 mainTextureOffset = Vector2.zero, mainTextureScale = Vector2.one;
+		public Material() { }
+		public Material(Material source) { color = source.color; mainTexture = source.mainTexture; mainTextureOffset = source.mainTextureOffset; mainTextureScale = source.mainTextureScale; name = source.name; }
+	}
+
+	public class Mesh : Object { }
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh, sharedMesh;
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		Material Shared, Instance;
+		// As in Unity, the first use of material gives this renderer its own copy of the shared one.
+		public Material material
+		{
+			get { if (Instance == null) { Instance = Shared != null ? new Material(Shared) : new Material(); } return Instance; }
+			set { Instance = value; }
+		}
+		public Material sharedMaterial { get { return Instance ?? Shared; } set { Shared = value; Instance = null; } }
+		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
+		internal override Component Clone_Component()
+		{
+			Renderer r = (Renderer)MemberwiseClone();
+			r.Shared = sharedMaterial;
+			r.Instance = null;
+			return r;
+		}
+	}
+
+	public class MeshRenderer : Renderer { }
+
+	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+		public int fontSize;
+		public float characterSize = 1;
+		public TextAnchor anchor;
+	}
+
+	public class Light : Behaviour
+	{
+		public float intensity = 1, range = 10;
+		public Color color = Color.white;
+	}
+
+	public class AudioClip : Object
+	{
+		public float length;
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1, pitch = 1;
+		public bool mute, loop, playOnAwake = true;
+		public int priority = 128;
+		internal bool Playing;
+		internal int Play_Count;
+		public bool isPlaying { get { return Playing; } }
+		public void Play() { Playing = true; Play_Count++; }
+		public void Stop() { Playing = false; }
+		public void Pause() { Playing = false; }
+		public void PlayOneShot(AudioClip c) { Play_Count++; }
+	}
+
+	public class AnimationClip : Object
+	{
+		public float length = 1;
+	}
+
+	public class AnimationState
+	{
+		public string name;
+		public float speed = 1, time, weight;
+		public bool enabled;
+		public AnimationClip clip;
+	}
+
+	// Keeps which clip plays; the clip's motion itself is art that is not here.
+	public class Animation : Behaviour
+	{
+		public AnimationClip clip;
+		public bool playAutomatically = true;
+		internal string Playing;
+		Dictionary<string, AnimationState> States = new Dictionary<string, AnimationState>();
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!States.TryGetValue(name, out s)) { s = new AnimationState(); s.name = name; States[name] = s; }
+				return s;
+			}
+		}
+		public bool isPlaying { get { return Playing != null; } }
+		public bool IsPlaying(string name) { return Playing == name; }
+		public bool Play() { Playing = clip != null ? clip.name : ""; return true; }
+		public bool Play(string name) { Playing = name; this[name].enabled = true; return true; }
+		public void CrossFade(string name) { Play(name); }
+		public void CrossFade(string name, float fade_Length) { Play(name); }
+		public void Stop() { Playing = null; }
+		internal override Component Clone_Component()
+		{
+			Animation a = (Animation)MemberwiseClone();
+			a.States = new Dictionary<string, AnimationState>();
+			return a;
+		}
+	}
+}
