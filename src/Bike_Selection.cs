@@ -173,17 +173,15 @@ public class Bike_Selection : MonoBehaviour
 
 		InvokeRepeating("Check_Purchase",1.0f,0.5f);
 
-		// Volumes here are the reverse of Sound_Status; the beeps still play only when
-		// Sound_Status is 1.
 		if(PlayerPrefs.GetInt("Sound_Status",1)==1)
-		{
-			Audio_Beep_Heavy.audio.volume=0;
-			Audio_Beep_Normal.audio.volume=0;
-		}
-		else
 		{
 			Audio_Beep_Heavy.audio.volume=1;
 			Audio_Beep_Normal.audio.volume=1;
+		}
+		else
+		{
+			Audio_Beep_Heavy.audio.volume=0;
+			Audio_Beep_Normal.audio.volume=0;
 		}
 	}
 	
@@ -414,6 +412,8 @@ public class Bike_Selection : MonoBehaviour
 							dir="no action";
 							Animate_Doors=0;
 							Allow=0;
+							// Stale Close_Doors calls from the idle frames would abort the next swap.
+							CancelInvoke("Close_Doors");
 						}
 					}
 				}
