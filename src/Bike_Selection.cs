@@ -100,7 +100,7 @@ public class Bike_Selection : MonoBehaviour
 
 	void Check_Purchase()
 	{
-		
+		full_unlocked=Obj_IAP.GetComponent<Purchase_Input>().Is_Paid();
 	}
 
 	int Unlocked_Bike;
@@ -304,7 +304,7 @@ public class Bike_Selection : MonoBehaviour
 				}
 				else if((H.collider.name=="Lock_Collider") && (Obj_Name=="Lock_Collider"))
 				{
-
+					Obj_IAP.SetActive(true);
 				}
 			}
 		}

@@ -38,6 +38,45 @@ public class Purchase_Input : MonoBehaviour {
 		Tips_Parent.SetActive(true);
 	}
 
+	void Update()
+	{
+		if(Input.GetMouseButtonUp(0))
+		{
+			R=Cam_UI.ScreenPointToRay(Input.mousePosition);
+			if(Physics.Raycast(R,out H))
+			{
+				if(H.collider==Button_Purchase)
+				{
+					Please_Wait.SetActive(true);
+					GetComponent<Purchase_Product>().Purchase(On_Answer);
+				}
+				else if(H.collider==Button_Restore)
+				{
+					Please_Wait.SetActive(true);
+					GetComponent<Purchase_Product>().Restore(On_Answer);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Only a paid answer is kept in PR, the record Is_Paid reads; any answer closes the panel.
+	/// </summary>
+	void On_Answer(Purchase_Result Answer)
+	{
+		if(Answer.Paid)
+		{
+			PR=Answer;
+		}
+		Please_Wait.SetActive(false);
+		gameObject.SetActive(false);
+	}
+
+	public bool Is_Paid()
+	{
+		return PR!=null;
+	}
+
 
 	
 

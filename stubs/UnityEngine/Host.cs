@@ -37,6 +37,7 @@ namespace UnityEngine
 			AdMobAndroid.Reset();
 			GoogleUniversalAnalytics.Instance.Hits.Clear();
 			FB.Reset();
+			Store.Reset();
 		}
 
 		internal static void Report(string where, Exception e)
