@@ -168,8 +168,8 @@ public class Settings_Input : MonoBehaviour {
 			Set_Sound_ON ();
 			
 			// The cursor k ends at 10 here, the same way i does for music.
-			for ( i = 0; i < 10; i++ ) {
-				Sound_Dot_Mesh[i].GetComponent<MeshRenderer>().enabled = true;
+			for ( k = 0; k < 10; k++ ) {
+				Sound_Dot_Mesh[k].GetComponent<MeshRenderer>().enabled = true;
 			}
 			
 			New_Sound_Rotation = Sound_Roter.localEulerAngles;

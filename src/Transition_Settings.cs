@@ -196,7 +196,7 @@ public class Transition_Settings : MonoBehaviour
         Object_Main_Menu.SetActive(true);
         Pos_Menus_Enter = IS.Pos_Obj_Right.position.x;
         Speed_Settings_Current = Speed_Settings_Up;
-        gameObject.GetComponent<Settings_Input>().enabled = true;
+        gameObject.GetComponent<Settings_Input>().enabled = false;
         gameObject.GetComponent<Main_Menu_BG_Scroll>().enabled = true;
         gameObject.GetComponent<Main_Menu_BGs_Fade>().enabled = true;
         Icon_Info.SetActive(true);
@@ -258,8 +258,7 @@ public class Transition_Settings : MonoBehaviour
         Object_Main_Menu.SetActive(false);
         gameObject.GetComponent<Main_Menu_BG_Scroll>().enabled = false;
         gameObject.GetComponent<Main_Menu_BGs_Fade>().enabled = false;
-        // Settings_Input is enabled here and also in Settings_Send_Up, so it stays on after the
-        // panel closes.
+        // Settings_Input takes the settings taps until Settings_Send_Up switches it off.
         gameObject.GetComponent<Settings_Input>().enabled = true;
         // Every phase flag is cleared so the next transition starts from a known state.
         Animate_Menus_Enter = false;
