@@ -133,6 +133,7 @@ public class Input_Script : MonoBehaviour
 					// loading scene 4.
 					PlayerPrefs.SetInt ("Selected_Event",6);
 					PlayerPrefs.SetInt ("Selected_Bike",0);	
+					PlayerPrefs.SetInt ("Selected_Track",1);
 					PlayerPrefs.Save ();	
 					Loading_Object.SetActive (true);
 					Loading_Object.GetComponent<Loading_Screen> ().Show_Loading_Screen (4);
