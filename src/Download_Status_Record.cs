@@ -16,6 +16,9 @@ public class Download_Status_Record : MonoBehaviour
 
     public int Complete_Downloaded;
 
+    // Address the retry asks first to check the connection.
+    public string Connection_Check_URL = "http://www.google.com";
+
     bool Check_Again;
 
     void OnLevelWasLoaded(int level)
@@ -104,7 +107,7 @@ public class Download_Status_Record : MonoBehaviour
 
         // This request only checks the connection; on error it waits 10 s and tries again, with no
         // limit.
-        WWW url = new WWW("http://www.google.com");
+        WWW url = new WWW(Connection_Check_URL);
         yield return url;
         if (url.error != null)
         {
