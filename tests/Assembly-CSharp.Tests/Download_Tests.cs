@@ -30,6 +30,20 @@ sealed class Bundle_Server : IDisposable
 		Task.Run(Serve);
 	}
 
+	// Runs frames, each at least 1 ms of wall time so the listener can answer, until the condition holds
+	// (false after 10 s of wall time).
+	public static bool Wait(Func<bool> condition)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(10);
+		while (!condition())
+		{
+			if (DateTime.UtcNow > end) return false;
+			Host.Frame();
+			Thread.Sleep(1);
+		}
+		return true;
+	}
+
 	public string Url(string name) { return Prefix + name; }
 	// A file to serve (null: none, the server answers 404), padded to 200 bytes.
 	public void Put(string name, string content)
@@ -87,7 +101,7 @@ sealed class Bundle_Server : IDisposable
 }
 
 // Job 8: track downloads (Download_Track, Download_LightMaps, Download_Status_Record, Objects_Holder).
-public class Download_Tests : Scene_Test
+public class Download_Tests : Race_Level
 {
 	readonly Bundle_Server Server = new Bundle_Server();
 	Download_Status_Record Record;
@@ -100,22 +114,9 @@ public class Download_Tests : Scene_Test
 		base.Dispose();
 	}
 
-	// Runs frames, each at least 1 ms of wall time so the listener can answer, until the condition holds
-	// (false after 10 s of wall time).
-	internal static bool Wait(Func<bool> condition)
-	{
-		DateTime end = DateTime.UtcNow.AddSeconds(10);
-		while (!condition())
-		{
-			if (DateTime.UtcNow > end) return false;
-			Host.Frame();
-			Thread.Sleep(1);
-		}
-		return true;
-	}
-
-	// The menu's downloads parent with the given tracks (Track_Index from 0), each chained to the next;
-	// the first starts by itself. The server gets each track's bundles, less those missing.
+	// The menu's downloads parent (kept across loads) with the given tracks (Track_Index from 0), each
+	// chained to the next; the first starts by itself. The server gets each track's bundles, less those
+	// missing.
 	void Build_Menu(int[] numbers, params string[] missing)
 	{
 		Host.Set_Level(1);
@@ -136,6 +137,7 @@ public class Download_Tests : Scene_Test
 			OH.Progress_Bar_BG = Make("Progress_Bar_BG", ui);
 			OH.BG = Make("BG", ui);
 			GameObject parent = Make("Downloads");
+			parent.AddComponent<Dont_Destroy>();
 			Record = parent.AddComponent<Download_Status_Record>();
 			Record.Connection_Check_URL = Server.Url("Ping");
 			for (int i = 0; i < numbers.Length; i++)
@@ -162,7 +164,7 @@ public class Download_Tests : Scene_Test
 	public void Two_Tracks_Download_In_Turn_Save_Their_Links_And_Are_Recorded_Done()
 	{
 		Build_Menu(new[] { 14, 15 });
-		Assert.True(Wait(() => Record.Complete_Downloaded == 2));
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
 		Host.Run(0.5f);
 
 		Assert.Equal(new[] { "Track_14", "LM_14", "Track_15", "LM_15" }, Server.Requests);
@@ -186,13 +188,13 @@ public class Download_Tests : Scene_Test
 	public void A_Failed_Track_Passes_To_The_Next_And_Is_Retried_Once_The_Connection_Answers(string missing)
 	{
 		Build_Menu(new[] { 14, 15 }, missing, "Ping");
-		Assert.True(Wait(() => Server.Count("Ping") == 1));
+		Assert.True(Bundle_Server.Wait(() => Server.Count("Ping") == 1));
 		Assert.Equal(new[] { false, true }, Record.Track_Record.ToArray());
 		Assert.Equal(1, Server.Count(missing));
 
 		Server.Put(missing, missing == "LM_14" ? "Texture2D LightmapFar-0" : "GameObject Track_14");
 		Server.Put("Ping", "ok");
-		Assert.True(Wait(() => Record.Complete_Downloaded == 2));
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
 
 		Assert.Equal(2, Server.Count("Ping"));
 		Assert.True(Time.time > 10);
@@ -209,14 +211,39 @@ public class Download_Tests : Scene_Test
 		Build_Menu(new[] { 14 });
 		Assert.False(OH.Progress_Bar.gameObject.activeSelf);
 
-		Assert.True(Wait(() => OH.Log.text == "1/2 [50 %]"));
+		Assert.True(Bundle_Server.Wait(() => OH.Log.text == "1/2 [50 %]"));
 		Assert.Equal(0.5f, OH.Progress_Bar.localScale.x);
 		Assert.True(OH.Progress_Bar.gameObject.activeSelf);
 		Assert.Equal("Downloading..", OH.Log_2.GetComponent<TextMesh>().text);
 		Server.Release();
-		Assert.True(Wait(() => OH.Log.text == "2/2 [50 %]"));
+		Assert.True(Bundle_Server.Wait(() => OH.Log.text == "2/2 [50 %]"));
 		Assert.Equal(0.5f, OH.Progress_Bar.localScale.x);
 		Server.Release();
-		Assert.True(Wait(() => Record.Complete_Downloaded == 1));
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 1));
+	}
+
+	// Taken into a race level, the chain goes on: the bars show the done tracks and the running one's
+	// progress, the first half for the track and the second for its lightmaps.
+	[Fact]
+	public void In_A_Race_Level_The_Bars_Show_The_Done_Tracks_And_Follow_The_Running_One()
+	{
+		Server.Held.Add("Track_15");
+		Server.Held.Add("LM_15");
+		Build_Menu(new[] { 14, 15 });
+		Host.Register_Level(4, () => Build_Race());
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 1));
+		Application.LoadLevel(4);
+
+		Assert.True(Bundle_Server.Wait(() => Status != null && Status.ProgressBars[1].localScale.x == 0.25f && Status.Progressbar_BG.activeSelf));
+		Assert.Equal("Downloading Track [ 2 / 14 ]", Status.T_Download_Status.text);
+		Assert.Equal(1, Status.ProgressBars[0].localScale.x);
+		Assert.Equal(0, Status.ProgressBars[2].localScale.x);
+		Assert.True(Status.ProgressBars[0].gameObject.activeSelf);
+		Server.Release();
+		Assert.True(Bundle_Server.Wait(() => Status.ProgressBars[1].localScale.x == 0.75f));
+		Assert.Equal("Downloading Track [ 2/ 14 ]", Status.T_Download_Status.text);
+		Server.Release();
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
+		Assert.Empty(Host.Errors);
 	}
 }
