@@ -9,7 +9,7 @@ using UnityEngine;
 /// Replay_UI, Replay_Manager_Player and the music; the UI camera (tag Camera_UI, at y 1000 looking
 /// +z) carries InGame_UI, Race_Start_Signal and Pause_Script with the HUD, touch planes, lap panel,
 /// pause menu, result table and replay buttons; Player_Bikes[0] is a bike prefab; AI_Bikes are
-/// scene bikes beside the start. Road (Road_Main) and Grass are ground for Host.Set_Wheel.
+/// scene bikes beside the start; the spline runs from the start through the waypoints. Road (Road_Main) and Grass are ground for Host.Set_Wheel.
 /// </summary>
 public abstract class Race_Level : Scene_Test
 {
@@ -53,17 +53,17 @@ public abstract class Race_Level : Scene_Test
 			// The world: road and grass, start places, waypoints "0".."3" along +z, paths, minimap.
 			Road = Ground("Road", 0, "Road_Main");
 			Grass = Ground("Grass", 30, null);
-			P("Start_Front", null, 0, 0, 0, "Player_Position_Front");
-			P("Start_Back", null, 0, 0, -8, "Player_Position_Back");
+			Transform[] nodes = new Transform[6];
+			nodes[0] = P("Start_Back", null, 0, 0, -8, "Player_Position_Back").transform;
+			nodes[1] = P("Start_Front", null, 0, 0, 0, "Player_Position_Front").transform;
 			Status.WayPoint_Size = 3;
-			Transform[] nodes = new Transform[4];
 			for (int i = 0; i < 4; i++)
 			{
-				GameObject w = P(i.ToString(), null, 0, 1, 30 * (i + 1), "WayPoint");
+				GameObject w = P(i.ToString(), null, 0, 0, 30 * (i + 1), "WayPoint");
 				w.AddComponent<BoxCollider>().size = new Vector3(20, 4, 1);
 				w.collider.isTrigger = true;
 				w.AddComponent<WayPoint_Config>().T_Speed = 60;
-				nodes[i] = w.transform;
+				nodes[i + 2] = w.transform;
 			}
 			P("Finish", null, 0, 0, 2, "End_Trigger");
 			P("AI_Path", null, 0, 0, 0, "AI_Path");
@@ -191,8 +191,8 @@ public abstract class Race_Level : Scene_Test
 			bc.Max_Front_Spring = 10; bc.Front_Spring_Smoothness = 5; bc.Max_Rear_Spring = 10; bc.Rear_Spring_Smoothness = 5;
 			bc.Front_Wheel = p.front; bc.Rear_Wheel = p.rear; bc.Collider_Front = p.cf; bc.Collider_Rear = p.cr;
 			bc.Wheel_Mesh_Front = p.mf; bc.Wheel_Mesh_Rear = p.mr;
-			bc.Bike_Chain = Make("Bike_Chain", Player_Prefab, new Vector3(0, 0.3f, 0)).transform;
-			bc.Wheel_Dirt_Mesh = Make("Wheel_Dirt", p.rear.gameObject);
+			bc.Bike_Chain = p.chain;
+			bc.Wheel_Dirt_Mesh = Make("Wheel_Dirt", p.rear.gameObject, Vector3.zero);
 			bc.Wheel_Dirt_Mesh.AddComponent<MeshRenderer>();
 			bc.Cam_Head = Head_Camera("Camera_Head", 1.5f);
 			bc.Cam_Back = Head_Camera("Camera_Back", -3);
@@ -216,8 +216,8 @@ public abstract class Race_Level : Scene_Test
 				ac.Rider_Name = "AI " + i; ac.Racer_Number = i; ac.torque = 100; ac.brake = 60; ac.Max_Speed = 60;
 				ac.Max_Front_Spring = 10; ac.Front_Spring_Smoothness = 5; ac.Max_Rear_Spring = 10; ac.Rear_Spring_Smoothness = 5;
 				ac.Front_Wheel = a.front; ac.Rear_Wheel = a.rear; ac.Collider_Front = a.cf; ac.Collider_Rear = a.cr;
-				ac.Wheel_Mesh_Front = a.mf; ac.Wheel_Mesh_Rear = a.mr;
-				ac.Steer_LookAT = Make("Steer_LookAT", ai).transform;
+				ac.Wheel_Mesh_Front = a.mf; ac.Wheel_Mesh_Rear = a.mr; ac.Bike_Chain = a.chain;
+				ac.Steer_LookAT = Make("Steer_LookAT", ai, Vector3.zero).transform;
 				ac.Ray_Point = Make("Ray_Point", ai, new Vector3(0, 0.5f, 1.2f)).transform;
 				ac.Ray_Pos = ray_Pos;
 				ac.Steer_Director = P("Steer_Director_" + i, null, 3 * i, 0, 10).transform;
@@ -294,21 +294,22 @@ public abstract class Race_Level : Scene_Test
 		return g;
 	}
 
-	// A bike's body, sound, wheels with their colliders and meshes, and a rider with its animations.
-	static (Transform front, Transform rear, WheelCollider cf, WheelCollider cr, Transform mf, Transform mr, Transform rider) Body(GameObject b)
+	// A bike's body, sound, wheels with their colliders and meshes, chain, and a rider with its animations.
+	static (Transform front, Transform rear, WheelCollider cf, WheelCollider cr, Transform mf, Transform mr, Transform chain, Transform rider) Body(GameObject b)
 	{
 		b.AddComponent<Rigidbody>().drag = 0.05f;
 		b.AddComponent<BoxCollider>().size = new Vector3(0.6f, 1, 2);
 		b.AddComponent<AudioSource>();
 		Transform front = Make("Front_Wheel", b, new Vector3(0, 0.3f, 0.8f)).transform, rear = Make("Rear_Wheel", b, new Vector3(0, 0.3f, -0.8f)).transform;
-		WheelCollider cf = Make("Wheel_Collider_Front", front.gameObject).AddComponent<WheelCollider>(), cr = Make("Wheel_Collider_Rear", rear.gameObject).AddComponent<WheelCollider>();
+		WheelCollider cf = Make("Wheel_Collider_Front", front.gameObject, Vector3.zero).AddComponent<WheelCollider>(), cr = Make("Wheel_Collider_Rear", rear.gameObject, Vector3.zero).AddComponent<WheelCollider>();
 		cf.radius = cr.radius = 0.3f;
 		GameObject rider = Make("Rider", b, new Vector3(0, 1, 0));
 		rider.AddComponent<Animation>();
 		Rider_Animation ra = b.AddComponent<Rider_Animation>();
 		ra.Rider = rider.transform;
 		ra.animations = new Rider_Animation.Animations { Stand = Clip("Stand"), Ride = Clip("Ride"), Right = Clip("Right"), Left = Clip("Left"), Back = Clip("Back") };
-		return (front, rear, cf, cr, Make("Wheel_Mesh_Front", front.gameObject).transform, Make("Wheel_Mesh_Rear", rear.gameObject).transform, rider.transform);
+		return (front, rear, cf, cr, Make("Wheel_Mesh_Front", front.gameObject, Vector3.zero).transform, Make("Wheel_Mesh_Rear", rear.gameObject, Vector3.zero).transform,
+			Make("Bike_Chain", b, new Vector3(0, 0.3f, 0)).transform, rider.transform);
 	}
 
 	static AnimationClip Clip(string name) { return new AnimationClip { name = name }; }
