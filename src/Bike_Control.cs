@@ -370,7 +370,7 @@ public class Bike_Control : MonoBehaviour {
 								Current_Turn = Turn_Gage - (speed / Speed_Factor) + Min_Turn;
 							}
 							else {
-								Current_Turn = Max_Turn*2;
+								Current_Turn = Max_Turn*3;
 							}
 							Lean_Left();
 						}

@@ -276,7 +276,7 @@ public class Global_Status : MonoBehaviour
 		for(int a = 0; a <= 13; a++)
 		{
 			ProgressBars.Add(GameObject.Find("ProgressBar_"+a).transform);
-			ProgressBars[i].gameObject.SetActive(false);
+			ProgressBars[a].gameObject.SetActive(false);
 		}
 		
 		for(int i = 0; i <= 13; i++)

@@ -235,7 +235,8 @@ public abstract class Race_Level : Scene_Test
 	// Runs the start as a player does: a tap on the lap panel once it may close, then the lights.
 	protected bool Run_To_Racing()
 	{
-		if (Host.Run_Until(() => Parts["Lap_Details"].activeInHierarchy, 3)) Tap(Parts["Lap_Selection_BG"], UI);
+		Host.Run_Until(() => Parts["Lap_Details"].activeInHierarchy || Status.Race_Status == "Racing", 3);
+		if (Parts["Lap_Details"].activeInHierarchy) Tap(Parts["Lap_Selection_BG"], UI);
 		return Host.Run_Until(() => Status.Race_Status == "Racing", 8);
 	}
 
