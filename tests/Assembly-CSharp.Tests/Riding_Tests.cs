@@ -26,6 +26,7 @@ public class Riding_Tests : Race_Level
 		Assert.Equal(25.87f, Bike.Current_Turn, 2);
 		Assert.InRange(Bike.Front_Wheel.localEulerAngles.y, 64.2f, 75);
 		Assert.InRange(Player_Bike.transform.eulerAngles.z, 15, 30);
+		Assert.Equal("Left", Player_Bike.GetComponent<Rider_Animation>().Current_Anim);
 		// Speed 56 (digit 10 is blank), gear 3 (steps of 20 from 1), 1 s, lap 1 of 1, first of two.
 		Assert.Equal(new[] { 6, 5, 10 }, Hud.Mesh_Speed.ConvertAll(d => Shown(d, true)).ToArray());
 		Assert.Equal(3, Shown(Hud.Mesh_Gear, true));
