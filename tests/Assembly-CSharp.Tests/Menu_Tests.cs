@@ -57,6 +57,11 @@ public abstract class Menu_Test : Scene_Test
 		typeof(Extra_Elements_Fade_In), typeof(Extra_Elements_Fade_Out), typeof(FB_Input), typeof(Profile_FB_Script),
 	};
 
+	// The track cards, Track_1 to Track_15: three rows of five, 20 apart.
+	protected static readonly string[] Tracks = { "Border_Lossail", "Border_Indiana_Polis", "Border_Qatar_Night", "Border_Hockenheim",
+		"Border_Suzuka", "Border_Mazda", "Border_Misano", "Border_Kylami", "Border_Brands_Hatch", "Border_Kylami_Night",
+		"Border_Assen", "Border_Barcelona", "Border_Jerez", "Border_Mugello", "Border_Silverstone" };
+
 	protected void Build_Menu()
 	{
 		Host.Load(() =>
@@ -68,7 +73,7 @@ public abstract class Menu_Test : Scene_Test
 			foreach (string k in "Sound_Heavy Sound_Light Sound_Big_Switch_ON Sound_Big_Switch_OFF Sound_Small_Switch_ON Sound_Small_Switch_OFF".Split(' '))
 				Add(Sound_Prefab(k));
 			Add(Make("Music"), "MO").AddComponent<AudioSource>();
-			foreach (string k in "Element_1 Element_2 Net_Shine Icons_Set_Up Icons_Set_Down Info_Next Pivot Text_TS Detail_BG Pos_Obj_Left_Out Pos_Obj_Left Pos_Obj_Middle Pos_Obj_Right Pos_Obj_Right_Out".Split(' '))
+			foreach (string k in "Element_1 Element_2 Net_Shine Icons_Set_Up Icons_Set_Down Info_Next Pivot Detail_BG Pos_Obj_Left_Out Pos_Obj_Left Pos_Obj_Middle Pos_Obj_Right Pos_Obj_Right_Out".Split(' '))
 				Shown(k);
 			Add(Shown("Title"), "Text_Target", "Text_Current");
 			Add(Shown("Border_Glow"), "Glow_Border");
@@ -94,8 +99,10 @@ public abstract class Menu_Test : Scene_Test
 			for (int i = 0; i < 5; i++) Plane(kinds[i], events, -40 + 20 * i, 0, "Event_" + (i + 1));
 			Add(Text("Event_Details", events));
 			GameObject tracks = Add(Make("Tracks"), "Obj_Track_Selection", "Object_Track_Selection");
-			for (int n = 1; n <= 10; n++) Plane(n == 1 ? "Border_Lossail" : "Track_" + n, tracks, -55 + 10 * n, -10, "Track_" + n);
+			for (int i = 0; i < 15; i++)
+				Add(Button(Tracks[i], tracks, new Vector3(i % 5 * 20 - 40, 20 - i / 5 * 20, 0), new Vector3(15, 15, 0.1f)), "Track_" + (i + 1));
 			Add(Text("Track_Detail", tracks));
+			Shown("Text_TS", tracks);
 			GameObject profile = Add(Make("Profile"), "Obj_Profile");
 			string[] account = { "Login", "Logout", "Share", "Invite", "Leaderboard" };
 			for (int i = 0; i < 5; i++) Plane("Button_" + account[i], profile, -40 + 20 * i, -25, account[i] + "_Button");

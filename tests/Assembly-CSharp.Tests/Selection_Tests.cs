@@ -2,43 +2,18 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// Job 5: event and track selection, and the track carousel.
-public class Selection_Tests : Scene_Test
+// Job 5: event and track selection on the menu level, and the track carousel.
+public class Selection_Tests : Menu_Test
 {
-	// The menu camera's Input_Script, here only as the holder of the click sound that the screens
-	// read; its own set-up needs the whole menu (job 2).
-	class Menu_Input : Input_Script
-	{
-		void Awake() { }
-	}
+	bool Next_Unlocked { get { return O["Button_Next"].GetComponent<BoxCollider>().enabled; } }
 
-	Camera Cam_UI;
-	GameObject Glow, Details, Detail_BG, Next, Info_Next;
-
-	// The menu camera, the UI camera and the screen's shared parts; the screen object is returned.
-	GameObject Screen_Parts(string name)
-	{
-		GameObject main = Make("Main Camera", null, new Vector3(0, 0, -500), "MainCamera");
-		main.AddComponent<Camera>();
-		Menu_Input menu = main.AddComponent<Menu_Input>();
-		menu.Sound_Light = Sound_Prefab("Sound_Light");
-		menu.enabled = false;
-		Cam_UI = Make_Camera("Cam_UI", new Vector3(0, 0, -100));
-		Glow = Make("Glow_Border");
-		Details = Text("Details");
-		Detail_BG = Make("Detail_BG");
-		Next = Button("Button_Next", null, new Vector3(0, -50, 0));
-		Info_Next = Make("Info_Next");
-		return Make(name);
-	}
-
-	void Check_Chosen(string key, int number, Transform card, float width)
+	void Check_Chosen(string key, int number, string card, string details, float width)
 	{
 		Assert.Equal(number, PlayerPrefs.GetInt(key));
-		Assert.True(Glow.activeSelf && Details.activeSelf && Info_Next.activeSelf);
-		Assert.Equal(card.position - new Vector3(0, 0, 10), Glow.transform.position);
-		Assert.Equal(width, Detail_BG.transform.localScale.x);
-		Assert.True(Next.GetComponent<BoxCollider>().enabled);
+		Assert.True(O["Glow_Border"].activeSelf && O[details].activeSelf && O["Info_Next"].activeSelf);
+		Assert.Equal(GameObject.Find(card).transform.position - new Vector3(0, 0, 10), O["Glow_Border"].transform.position);
+		Assert.Equal(width, O["Detail_BG"].transform.localScale.x);
+		Assert.True(Next_Unlocked);
 		Assert.NotNull(GameObject.Find("Sound_Light(Clone)"));
 	}
 
@@ -50,68 +25,33 @@ public class Selection_Tests : Scene_Test
 	[InlineData("BG_Elimination", 5, 95f)]
 	public void A_Tapped_Event_Is_Saved_Shown_And_Unlocks_Next(string name, int number, float width)
 	{
+		Build_Menu();
 		PlayerPrefs.SetInt("Selected_Event", 3);
-		Event_Selection es = null;
-		Dictionary<string, GameObject> cards = new Dictionary<string, GameObject>();
-		Host.Load(() =>
-		{
-			GameObject screen = Screen_Parts("Event_Selection");
-			string[] names = { "BG_Free_Run", "BG_Head_To_Head", "BG_Cup", "BG_Speed_Lap", "BG_Elimination" };
-			for (int i = 0; i < 5; i++) cards[names[i]] = Button(names[i], screen, new Vector3(i * 20 - 40, 0, 0), new Vector3(15, 15, 0.1f));
-			es = screen.AddComponent<Event_Selection>();
-			es.Glow_Border = Glow;
-			es.Event_1 = cards["BG_Free_Run"].transform;
-			es.Event_2 = cards["BG_Head_To_Head"].transform;
-			es.Event_3 = cards["BG_Cup"].transform;
-			es.Event_4 = cards["BG_Speed_Lap"].transform;
-			es.Event_5 = cards["BG_Elimination"].transform;
-			es.Cam_UI = Cam_UI.gameObject;
-			es.Event_Details = Details.GetComponent<TextMesh>();
-			es.Detail_BG = Detail_BG.transform;
-			es.Button_Next = Next;
-			es.Info_Next = Info_Next;
-		});
-		Host.Frame();
+		Tap("BG_Single_Player", 4);
 		Assert.Equal(1, PlayerPrefs.GetInt("Selected_Event"));
-		Assert.False(Next.GetComponent<BoxCollider>().enabled || Details.activeSelf || Info_Next.activeSelf);
+		Assert.False(Next_Unlocked || O["Event_Details"].activeSelf || O["Info_Next"].activeSelf);
 
-		Tap(cards[name], Cam_UI);
+		Tap(name);
 
-		Check_Chosen("Selected_Event", number, cards[name].transform, width);
-		Assert.NotEqual("", Details.GetComponent<TextMesh>().text);
-		es.Disable_Details();
-		Assert.False(Glow.activeSelf || Details.activeSelf);
+		Check_Chosen("Selected_Event", number, name, "Event_Details", width);
+		Assert.NotEqual("", O["Event_Details"].GetComponent<TextMesh>().text);
+		Tap("Button_Previous");
+		Assert.False(O["Glow_Border"].activeSelf || O["Event_Details"].activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 
-	static readonly string[] Tracks = { "Border_Lossail", "Border_Indiana_Polis", "Border_Qatar_Night", "Border_Hockenheim",
-		"Border_Suzuka", "Border_Mazda", "Border_Misano", "Border_Kylami", "Border_Brands_Hatch", "Border_Kylami_Night",
-		"Border_Assen", "Border_Barcelona", "Border_Jerez", "Border_Mugello", "Border_Silverstone" };
-
-	GameObject Strip, Text_TS;
-	GameObject[] Cards = new GameObject[15];
-
-	// The track strip at x 0: its cards in three rows of five, 20 apart.
+	// The track strip at x 0, reached from the main menu.
 	void Track_Screen()
 	{
-		Host.Load(() =>
-		{
-			Strip = Screen_Parts("Track_Selection");
-			Track_Selection ts = Strip.AddComponent<Track_Selection>();
-			for (int i = 0; i < 15; i++)
-			{
-				Cards[i] = Button(Tracks[i], Strip, new Vector3(i % 5 * 20 - 40, 20 - i / 5 * 20, 0), new Vector3(15, 15, 0.1f));
-				typeof(Track_Selection).GetField("Track_" + (i + 1)).SetValue(ts, Cards[i].transform);
-			}
-			ts.Track_Detail = Details.GetComponent<TextMesh>();
-			ts.Detail_BG = Detail_BG.transform;
-			ts.Text_TS = Text_TS = Make("Text_TS", Strip);
-			ts.Glow_Border = Glow;
-			ts.Cam_UI = Cam_UI.gameObject;
-			ts.Button_Next = Next;
-			ts.Info_Next = Info_Next;
-		});
-		Host.Frame();
+		Build_Menu();
+		Tap("BG_Multi_Player", 4);
+	}
+
+	float Strip_X { get { return O["Obj_Track_Selection"].transform.position.x; } }
+
+	Vector3 At(int track)
+	{
+		return Host.Screen_Point(O["Track_" + track].collider, UI);
 	}
 
 	[Theory]
@@ -121,13 +61,13 @@ public class Selection_Tests : Scene_Test
 	public void A_Tapped_Track_Is_Saved_Shown_And_Unlocks_Next(int number, float width)
 	{
 		Track_Screen();
-		Assert.Null(Text_TS.transform.parent);
-		Assert.False(Next.GetComponent<BoxCollider>().enabled);
+		Assert.Null(O["Text_TS"].transform.parent);
+		Assert.False(Next_Unlocked);
 
-		Tap(Cards[number - 1], Cam_UI);
+		Tap(Tracks[number - 1]);
 
-		Check_Chosen("Selected_Track", number, Cards[number - 1].transform, width);
-		Assert.Same(Cards[number - 1].transform, Glow.transform.parent);
+		Check_Chosen("Selected_Track", number, Tracks[number - 1], "Track_Detail", width);
+		Assert.Same(O["Track_" + number].transform, O["Glow_Border"].transform.parent);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -135,16 +75,16 @@ public class Selection_Tests : Scene_Test
 	public void Press_And_Release_On_Different_Cards_Selects_Nothing()
 	{
 		Track_Screen();
-		Host.Press(Cards[0].GetComponent<Collider>(), Cam_UI);
+		Host.Press(At(1));
 		Host.Frame();
-		Host.Move(Host.Screen_Point(Cards[5].GetComponent<Collider>(), Cam_UI));
+		Host.Move(At(6));
 		Host.Frame();
 		Host.Release();
 		Host.Frame();
 
 		Assert.False(PlayerPrefs.HasKey("Selected_Track"));
-		Assert.False(Details.activeSelf || Next.GetComponent<BoxCollider>().enabled);
-		Assert.Equal(0, Strip.transform.position.x);
+		Assert.False(O["Track_Detail"].activeSelf || Next_Unlocked);
+		Assert.Equal(0, Strip_X);
 	}
 
 	void Drag(Vector3 from, float dx, float seconds)
@@ -162,18 +102,18 @@ public class Selection_Tests : Scene_Test
 	{
 		Track_Screen();
 		// Rightward at the left bound: the strip stays, and the swipe ends on its card unchosen.
-		Drag(Host.Screen_Point(Cards[7].GetComponent<Collider>(), Cam_UI), 40, 0.1f);
-		Assert.Equal(0, Strip.transform.position.x);
+		Drag(At(8), 40, 0.1f);
+		Assert.Equal(0, Strip_X);
 		Assert.False(PlayerPrefs.HasKey("Selected_Track"));
 
 		Drag(new Vector3(1000, 600, 0), -800, 1);
-		float x = Strip.transform.position.x;
+		float x = Strip_X;
 		Assert.InRange(x, -300, -250);
 		Drag(new Vector3(1000, 600, 0), -800, 1);
-		Assert.InRange(Strip.transform.position.x, -300, x);
+		Assert.InRange(Strip_X, -300, x);
 
 		Drag(new Vector3(200, 600, 0), 200, 0.5f);
-		Assert.InRange(Strip.transform.position.x, -280, 0);
+		Assert.InRange(Strip_X, -280, 0);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -185,7 +125,7 @@ public class Selection_Tests : Scene_Test
 		GameObject it = null, w = null;
 		Host.Load(() =>
 		{
-			Cam_UI = Make_Camera("Cam_UI", new Vector3(0, 0, -20));
+			UI = Make_Camera("Cam_UI", new Vector3(0, 0, -20));
 			Make("FX_Normal").AddComponent<AudioSource>();
 			Make("FX_Heavy").AddComponent<AudioSource>();
 			GameObject loading = Make("Loading", tag: "Loading_Screen");
@@ -195,7 +135,7 @@ public class Selection_Tests : Scene_Test
 			w = Make("Wheel");
 			w.AddComponent<Rigidbody>();
 			Track_Input ti = w.AddComponent<Track_Input>();
-			ti.Cam_UI = Cam_UI.gameObject;
+			ti.Cam_UI = UI.gameObject;
 			ti.Torque_Factor = 0.1f;
 			ti.Plane_Next = Button("UI_Next", null, new Vector3(8, -4, 0));
 			ti.Plane_Back = Button("UI_Previous", null, new Vector3(-8, -4, 0));
@@ -258,7 +198,7 @@ public class Selection_Tests : Scene_Test
 		Assert.InRange(item.transform.localScale.x, 1.4f, 1.5f);
 		Assert.False(tds.Lock.activeSelf);
 
-		Tap(tds.Next_Button, Cam_UI);
+		Tap("UI_Next");
 		Assert.Equal(new[] { 4 }, Host.Loaded_Levels.ToArray());
 		Assert.Empty(Host.Errors);
 	}
@@ -276,7 +216,7 @@ public class Selection_Tests : Scene_Test
 		Assert.Same(tds.Tex_Image_1[number], tds.Plane_1.renderer.material.mainTexture);
 		Assert.Equal(level < 0, tds.Lock.activeSelf);
 
-		Tap(GameObject.Find(button), Cam_UI);
+		Tap(button);
 		Assert.Equal(level < 0 ? new int[0] : new[] { level }, Host.Loaded_Levels.ToArray());
 	}
 }
