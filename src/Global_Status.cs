@@ -925,11 +925,12 @@ public class Global_Status : MonoBehaviour
 	{
 		Race_Status = "Showing_Result";
 		
-		Camera.main.audio.Stop();
-		Camera.main.audio.clip = Audio_Race;
+		// This object's own source (on the main camera): a replay camera may have disabled that camera.
+		audio.Stop();
+		audio.clip = Audio_Race;
 		
 		if(Music_Status)
-			Camera.main.audio.Play();
+			audio.Play();
 		
 		// Moving the frame counters to the last recorded frame ends replay playback. The AI
 		// counters are set to the player's total as well.

@@ -82,14 +82,14 @@ public class Replay_UI : MonoBehaviour {
 				}else if(H.collider.name == "UI_Retry"){
 					// Retry reloads the current level only while that PlayerPrefs key exists.
 					if(PlayerPrefs.HasKey("IsTemporaryUnlock")){
-						Cam_UI.camera.aspect = Camera.main.aspect;
+						Cam_UI.camera.aspect = Global_Script.camera.aspect;
 						Play_Heavy_Beep();
 						Loading_Object.SetActive(true);
 						Global_Script.Result_Object.SetActive(false);
 						Loading_Object.GetComponent<Loading_Screen>().Show_Loading_Screen(Application.loadedLevel);
 					}
 				}else if(H.collider.name == "UI_Next"){
-					Cam_UI.camera.aspect = Camera.main.aspect;
+					Cam_UI.camera.aspect = Global_Script.camera.aspect;
 					Play_Heavy_Beep();
 					Loading_Object.SetActive(true);
 					Global_Script.Result_Object.SetActive(false);

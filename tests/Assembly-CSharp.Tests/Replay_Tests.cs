@@ -1,0 +1,100 @@
+using UnityEngine;
+using Xunit;
+
+// Job 17: replay.
+public class Replay_Tests : Race_Level
+{
+	Replay_Manager_Player Player_Replay { get { return Main.GetComponent<Replay_Manager_Player>(); } }
+	Replay_Manager_AI AI_Replay { get { return AI[0].GetComponent<Replay_Manager_AI>(); } }
+	int Player_Recorded, AI_Recorded;
+
+	// Races a Head To Head where recorded frame k has the player's bike at z k/2 turned k degrees and the
+	// AI's at z k, then shows the result screen as the finish does. A replay camera trigger stands at z 10.
+	void Record_Race(int frames)
+	{
+		Host.Set_Level(5);
+		Build_Race(2, more: () =>
+		{
+			GameObject trigger = Make("Camera_Trigger", Parts["_Replay_Triggers"], new Vector3(0, 0, 10), "Replay_Camera_Trigger");
+			trigger.AddComponent<BoxCollider>().isTrigger = true;
+			trigger.AddComponent<Replay_Camera_Change>().Enable_Head = true;
+			Replay_Camera_Angle angle = trigger.AddComponent<Replay_Camera_Angle>();
+			angle.Cam_Height_Change = true; angle.Cam_Height = 5; angle.Cam_Height_Smooth = 10;
+		});
+		Assert.True(Run_To_Racing());
+		while (Player_Replay.Total_Frames < frames)
+		{
+			Player_Bike.transform.position = new Vector3(0, 0, Player_Replay.Total_Frames * 0.5f);
+			Player_Bike.transform.eulerAngles = new Vector3(0, Player_Replay.Total_Frames, 0);
+			AI[0].transform.position = new Vector3(3, 0, AI_Replay.Total_Frames);
+			Host.Frame();
+		}
+		// Recording goes on with the bikes standing, until the replay starts.
+		Player_Recorded = Player_Replay.Total_Frames;
+		AI_Recorded = AI_Replay.Total_Frames;
+		Status.Show_Result();
+		Host.Frame();
+	}
+
+	// Runs one frame of playback and checks the bikes stand where the frame just played (at first frame 0) was recorded.
+	void Play_Frame()
+	{
+		Host.Frame();
+		int k = Mathf.Clamp(Player_Replay.FrameCount - 1, 0, Player_Recorded - 1), a = Mathf.Clamp(AI_Replay.FrameCount - 1, 0, AI_Recorded - 1);
+		Assert.Equal(new Vector3(0, 0, k * 0.5f), Player_Bike.transform.position);
+		Assert.Equal(k, Player_Bike.transform.eulerAngles.y, 3);
+		Assert.Equal(new Vector3(3, 0, a), AI[0].transform.position);
+	}
+
+	[Fact]
+	public void View_Replay_Plays_The_Race_Back_With_The_Replay_Cameras_Stop_Ends_It_And_Next_Goes_To_The_Menu()
+	{
+		Record_Race(40);
+		Tap(Parts["UI_View_Replay"], UI);
+		Assert.Equal("Showing_Replay", Status.Race_Status);
+		Assert.Same(Status.Audio_Replay, Main.audio.clip);
+		Assert.True(Parts["Replay_Options"].activeSelf && !Parts["Result"].activeSelf);
+		while (Player_Replay.FrameCount < 30) Play_Frame();
+		// The bike passed the trigger at z 10: the head camera took over and the view eases up.
+		Assert.False(Main.enabled);
+		Assert.True(Bike.Cam_Head.activeSelf);
+		Assert.True(Parts["Camera_Parent"].GetComponent<Follow_Rider_Bike>().height > 2.5f);
+
+		Tap(Parts["UI_Stop"], UI);
+		Assert.Equal("Showing_Result", Status.Race_Status);
+		Assert.Same(Status.Audio_Race, Main.audio.clip);
+		Assert.True(Parts["Result"].activeSelf && !Parts["Replay_Options"].activeSelf);
+		Vector3 stopped = Player_Bike.transform.position;
+		Host.Run(0.5f);
+		Assert.Equal(stopped, Player_Bike.transform.position);
+		Tap(Parts["UI_Next"], UI);
+		Assert.Equal(new[] { 1 }, Host.Loaded_Levels);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void Replay_Stops_At_The_Last_Recorded_Frame()
+	{
+		Record_Race(20);
+		Tap(Parts["UI_View_Replay"], UI);
+		while (Status.Race_Status == "Showing_Replay" && Player_Replay.FrameCount < 100) Play_Frame();
+		Assert.Equal("Showing_Result", Status.Race_Status);
+		Assert.Equal(new Vector3(0, 0, 9.5f), Player_Bike.transform.position);
+		Assert.True(Parts["Result"].activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
+	// Retry on the result screen reloads the race only while a temporary unlock is held.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void Retry_Reloads_Only_With_A_Temporary_Unlock(bool unlock)
+	{
+		Record_Race(5);
+		if (unlock) PlayerPrefs.SetInt("IsTemporaryUnlock", 1);
+		Host.Run(1);
+		Tap(Parts["UI_Retry"], UI);
+		Assert.Equal(unlock ? new[] { 5 } : new int[0], Host.Loaded_Levels);
+		Assert.Empty(Host.Errors);
+	}
+}
