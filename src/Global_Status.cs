@@ -1119,9 +1119,9 @@ public class Global_Status : MonoBehaviour
 		if(Selected_Event != 1 && Total_AI_Crossed <= Max_AI)
 		{
 			// With only two racers the player's place is compared directly instead of through
-			// Positions. When the two distances are exactly equal, Current_Position keeps its
-			// previous value.
-			if(Total_Racers == 2)
+			// Positions, except in Elimination, whose countdown reads Positions. When the two
+			// distances are exactly equal, Current_Position keeps its previous value.
+			if(Total_Racers == 2 && Selected_Event != 5)
 			{
 				if(Racers_Next_Waypoint[0] == Racers_Next_Waypoint[1])
 				{
@@ -1147,7 +1147,7 @@ public class Global_Status : MonoBehaviour
 					Current_Position = 2;
 				}
 			}
-			else if(Total_Racers > 2)
+			else if(Total_Racers > 1)
 			{
 				// After the player has crossed the line, their distance is frozen, so live
 				// movement during autoplay no longer changes the ranking.
@@ -1156,7 +1156,7 @@ public class Global_Status : MonoBehaviour
 					Racers_Distance[0] = Vector3.Distance(Racers_Bikes[0].transform.position, Waypoint[Racers_Next_Waypoint[0]].transform.position);
 				}
 				
-				for(i = 1; i < Total_Racers; i++)
+				for(i = 1; i < Racers_Bikes.Count; i++)
 				{
 					Racers_Distance[i] = Vector3.Distance(Racers_Bikes[i].transform.position, Waypoint[Racers_Next_Waypoint[i]].transform.position);
 				}
@@ -1245,7 +1245,7 @@ public class Global_Status : MonoBehaviour
 				Invoke("Information_Text_Blank", 5);
 				
 				// Removing one AI also lowers Total_Racers on the next Update. The eliminated
-				// bike's index then falls outside the ranked range [0, Total_Racers).
+				// bike's slot then falls outside the ranked slots [0, Total_Racers).
 				Max_AI --;
 				Count = 30;
 				// When the last AI is gone the player has won. The player's time is recorded
@@ -1271,8 +1271,8 @@ public class Global_Status : MonoBehaviour
 				CancelInvoke("Elimination_Count_Down");
 			}
 		}
-		
-		if(!Start_Elimination)
+		// Only a call that found the countdown stopped arms it, not one that just ended the race.
+		else if(!Start_Elimination)
 		{
 			Count = 30;
 			Text_Countdown.SetActive(true);
