@@ -12,7 +12,6 @@ namespace UnityEngine
 		// Levels loaded, in order; exceptions that scripts threw (the engine logs them and goes on).
 		public static readonly List<int> Loaded_Levels = new List<int>();
 		public static readonly List<string> Errors = new List<string>();
-		public static readonly List<string> Opened_URLs = new List<string>();
 
 		public static void Reset()
 		{
@@ -23,7 +22,6 @@ namespace UnityEngine
 			WWW.Clear_Cache();
 			Loaded_Levels.Clear();
 			Errors.Clear();
-			Opened_URLs.Clear();
 			Application.Platform = RuntimePlatform.WindowsPlayer;
 			Application.Loaded_Level = 0;
 			Application.Quit_Called = false;
@@ -76,7 +74,6 @@ namespace UnityEngine
 		}
 
 		public static void Set_Platform(RuntimePlatform p) { Application.Platform = p; }
-		public static void Set_Screen(int width, int height) { Screen.Width = width; Screen.Height = height; }
 
 		// Keys and mouse buttons go down or up at the start of the next frame.
 		public static void Press_Key(KeyCode k) { Input.Next_Down.Add(k); Input.Next_Up.Remove(k); }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string method, float time, float rate) { Engine.Invokes.Add(new Engine.Invoke_Call(this, method, Time.time + time, rate)); }
 		public void CancelInvoke() { Engine.Invokes.RemoveAll(i => i.Owner == this); }
 		public void CancelInvoke(string method) { Engine.Invokes.RemoveAll(i => i.Owner == this && i.Method == method); }
-		public bool IsInvoking(string method) { return Engine.Invokes.Exists(i => i.Owner == this && i.Method == method); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.Start_Coroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string method) { return StartCoroutine(method, null); }
@@ -24,7 +23,6 @@ namespace UnityEngine
 		}
 		public void StopCoroutine(string method) { Engine.Coroutines.ForEach(c => { if (c.Owner == this && c.Name == method) c.Done = true; }); }
 		public void StopCoroutine(IEnumerator routine) { Engine.Coroutines.ForEach(c => { if (c.Owner == this && c.Routine == routine) c.Done = true; }); }
-		public void StopAllCoroutines() { Engine.Coroutines.ForEach(c => { if (c.Owner == this) c.Done = true; }); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -53,14 +51,11 @@ namespace UnityEngine
 		internal bool Done;
 		public bool isDone { get { return Done; } }
 		public float progress { get { return Done ? 1 : 0; } }
-		public bool allowSceneActivation = true;
 		public int priority;
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
-		public static void LogError(object message) { Console.Error.WriteLine(message); }
 	}
 }

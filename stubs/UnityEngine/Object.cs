@@ -34,16 +34,10 @@ namespace UnityEngine
 		{
 			if (!Is_Null(obj)) Engine.Destroy_Queue.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
-		public static void DestroyImmediate(Object obj) { Engine.Destroy_Now(obj); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject g = obj is Component ? ((Component)obj).gameObject : obj as GameObject;
 			if (g != null) g.transform.root.gameObject.Kept = true;
-		}
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
 		}
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -142,7 +136,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		public void SendMessage(string method) { SendMessage(method, null); }
 		public void SendMessage(string method, object value)
@@ -191,7 +184,6 @@ namespace UnityEngine
 		public Camera camera { get { return Owner.camera; } }
 		public Collider collider { get { return Owner.collider; } }
 		public Animation animation { get { return Owner.animation; } }
-		public Light light { get { return Owner.light; } }
 		public void SendMessage(string method) { Owner.SendMessage(method); }
 		public void SendMessage(string method, object value) { Owner.SendMessage(method, value); }
 		// Engine components copy their own state when their object is instantiated.

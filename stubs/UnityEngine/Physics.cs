@@ -119,7 +119,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Vector3 point, normal;
-		public float force, forwardSlip, sidewaysSlip;
 	}
 
 	public class WheelCollider : Collider
@@ -130,7 +129,6 @@ namespace UnityEngine
 		internal float Rpm;
 		internal Collider Ground;
 		public float rpm { get { return Rpm; } }
-		public bool isGrounded { get { return Ground != null; } }
 		public bool GetGroundHit(out WheelHit hit)
 		{
 			hit = new WheelHit();
@@ -144,8 +142,7 @@ namespace UnityEngine
 		internal override Vector3 Local_Size { get { return Vector3.one * radius * 2; } }
 	}
 
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum RigidbodyInterpolation { None, Interpolate }
 
 	public class Rigidbody : Component
 	{
@@ -154,20 +151,13 @@ namespace UnityEngine
 		public bool isKinematic, useGravity = true;
 		public RigidbodyInterpolation interpolation;
 		// Forces are kept as the velocity change they give; nothing integrates them.
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
-		{
-			if (isKinematic) return;
-			velocity += mode == ForceMode.VelocityChange ? force : mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : mode == ForceMode.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
-		}
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
 		public void AddRelativeTorque(Vector3 torque) { if (!isKinematic) angularVelocity += transform.TransformDirection(torque) / mass * Time.fixedDeltaTime; }
 		public void AddRelativeTorque(float x, float y, float z) { AddRelativeTorque(new Vector3(x, y, z)); }
-		public void AddTorque(Vector3 torque) { if (!isKinematic) angularVelocity += torque / mass * Time.fixedDeltaTime; }
 	}
 
 	public static class Physics
 	{
-		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 		internal static HashSet<long> Ignored = new HashSet<long>();
 		static Dictionary<long, KeyValuePair<Collider, Collider>> Touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		static Dictionary<Collider, long> Ids = new Dictionary<Collider, long>();

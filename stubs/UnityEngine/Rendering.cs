@@ -11,7 +11,6 @@ namespace UnityEngine
 		public bool orthographic;
 		float Aspect = -1;
 		public float aspect { get { return Aspect > 0 ? Aspect : (float)Screen.width / Screen.height; } set { Aspect = value; } }
-		public void ResetAspect() { Aspect = -1; }
 
 		// The enabled camera tagged MainCamera.
 		public static Camera main
@@ -73,7 +72,7 @@ namespace UnityEngine
 
 	public class MeshFilter : Component
 	{
-		public Mesh mesh, sharedMesh;
+		public Mesh mesh;
 	}
 
 	public class Renderer : Component
@@ -99,21 +98,15 @@ namespace UnityEngine
 
 	public class MeshRenderer : Renderer { }
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
 	public class TextMesh : Component
 	{
 		public string text = "";
 		public Color color = Color.white;
 		public int fontSize;
-		public float characterSize = 1;
-		public TextAnchor anchor;
 	}
 
 	public class Light : Behaviour
 	{
-		public float intensity = 1, range = 10;
-		public Color color = Color.white;
 	}
 
 	public class AudioClip : Object
@@ -133,7 +126,6 @@ namespace UnityEngine
 		public void Play() { Playing = true; Play_Count++; }
 		public void Stop() { Playing = false; }
 		public void Pause() { Playing = false; }
-		public void PlayOneShot(AudioClip c) { Play_Count++; }
 	}
 
 	public class AnimationClip : Object
@@ -153,7 +145,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public AnimationClip clip;
-		public bool playAutomatically = true;
 		internal string Playing;
 		Dictionary<string, AnimationState> States = new Dictionary<string, AnimationState>();
 		public AnimationState this[string name]
@@ -166,7 +157,6 @@ namespace UnityEngine
 			}
 		}
 		public bool isPlaying { get { return Playing != null; } }
-		public bool IsPlaying(string name) { return Playing == name; }
 		public bool Play() { Playing = clip != null ? clip.name : ""; return true; }
 		public bool Play(string name) { Playing = name; this[name].enabled = true; return true; }
 		public void CrossFade(string name) { Play(name); }

@@ -32,16 +32,13 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, RightArrow, LeftArrow,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		LeftShift, RightShift, LeftControl, RightControl, Menu, Mouse0, Mouse1, Mouse2
+		None, Escape, UpArrow, DownArrow, RightArrow, LeftArrow, V, Mouse0
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 		public int tapCount;
@@ -64,7 +61,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int b) { return GetKeyDown(KeyCode.Mouse0 + b); }
 		public static bool GetMouseButtonUp(int b) { return GetKeyUp(KeyCode.Mouse0 + b); }
 		public static bool anyKeyDown { get { return Down.Count > 0; } }
-		public static bool anyKey { get { return Held.Count > 0; } }
 		public static int touchCount { get { return Touches.Count; } }
 		public static Touch GetTouch(int i) { return Touches[i]; }
 
@@ -103,7 +99,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, OSXDashboardPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer
+		OSXEditor, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, IPhonePlayer, Android
 	}
 
 	public static class Application
@@ -114,7 +110,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return Platform; } }
 		public static int loadedLevel { get { return Loaded_Level; } }
 		public static int targetFrameRate = -1;
-		public static bool isEditor { get { return Platform == RuntimePlatform.WindowsEditor || Platform == RuntimePlatform.OSXEditor; } }
 		public static void LoadLevel(int level) { Engine.Pending_Level = level; }
 		public static AsyncOperation LoadLevelAsync(int level)
 		{
@@ -123,7 +118,6 @@ namespace UnityEngine
 			return Engine.Pending_Operation;
 		}
 		public static void Quit() { Quit_Called = true; }
-		public static void OpenURL(string url) { Host.Opened_URLs.Add(url); }
 	}
 
 	public static class SleepTimeout
@@ -223,11 +217,11 @@ namespace UnityEngine
 		internal static void Reload() { Values = null; }
 	}
 
-	public enum LightmapsMode { Single, Dual, Directional }
+	public enum LightmapsMode { Single }
 
 	public sealed class LightmapData
 	{
-		public Texture2D lightmapFar, lightmapNear;
+		public Texture2D lightmapFar;
 	}
 
 	public static class LightmapSettings

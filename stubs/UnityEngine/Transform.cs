@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum Space { World, Self }
-
 	public class Transform : Component, IEnumerable
 	{
 		internal List<Transform> Children = new List<Transform>();
@@ -35,10 +33,7 @@ namespace UnityEngine
 				Engine.Refresh_Tree(gameObject);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
 		public Transform root { get { return Parent == null ? this : Parent.root; } }
-		public int childCount { get { return Children.Count; } }
-		public Transform GetChild(int i) { return Children[i]; }
 		public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 		public Transform Find(string name)
 		{
@@ -53,9 +48,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string name) { return Find(name); }
-		public void DetachChildren() { foreach (Transform c in Children.ToArray()) c.parent = null; }
-		public bool IsChildOf(Transform p) { return this == p || (Parent != null && Parent.IsChildOf(p)); }
 
 		public Vector3 position
 		{
@@ -70,7 +62,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return Parent == null ? localScale : Vector3.Scale(Parent.lossyScale, localScale); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
 
@@ -88,37 +80,10 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 t) { Translate(t, Space.Self); }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(Vector3 t, Space space) { position += space == Space.Self ? TransformDirection(t) : t; }
-		public void Translate(float x, float y, float z, Space space) { Translate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space space) { Rotate(new Vector3(x, y, z), space); }
-		public void Rotate(Vector3 euler, Space space)
+		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
+		public void LookAt(Transform target)
 		{
-			Quaternion q = Quaternion.Euler(euler);
-			if (space == Space.Self) localRotation = localRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space space)
-		{
-			if (space == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-			else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 up) { LookAt(target.position, up); }
-		public void LookAt(Vector3 target) { LookAt(target, Vector3.up); }
-		public void LookAt(Vector3 target, Vector3 up)
-		{
-			if ((target - position).sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(target - position, up);
+			if ((target.position - position).sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(target.position - position, Vector3.up);
 		}
 
 		internal override Component Clone_Component()

@@ -122,6 +122,5 @@ namespace UnityEngine
 		public bool Contains(string name) { return Assets.Exists(a => a.name == name); }
 		public Object Load(string name) { return Assets.Find(a => a.name == name); }
 		public Object Load(string name, Type type) { return Assets.Find(a => a.name == name && type.IsInstanceOfType(a)); }
-		public void Unload(bool all) { }
 	}
 }
