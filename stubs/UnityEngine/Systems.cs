@@ -117,7 +117,7 @@ namespace UnityEngine
 			Engine.Pending_Operation = new AsyncOperation();
 			return Engine.Pending_Operation;
 		}
-		public static void Quit() { Quit_Called = true; }
+		public static void Quit() { Quit_Called = true; PlayerPrefs.Save(); }
 	}
 
 	public static class SleepTimeout
@@ -206,15 +206,14 @@ namespace UnityEngine
 		public static float GetFloat(string key, float default_Value) { return Get(key, default_Value); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string default_Value) { return Get(key, default_Value); }
-		public static void SetInt(string key, int value) { All[key] = value; Write(); }
-		public static void SetFloat(string key, float value) { All[key] = value; Write(); }
-		public static void SetString(string key, string value) { All[key] = value; Write(); }
+		// As in Unity, changes reach the file on Save (and on quit).
+		public static void SetInt(string key, int value) { All[key] = value; }
+		public static void SetFloat(string key, float value) { All[key] = value; }
+		public static void SetString(string key, string value) { All[key] = value; }
 		public static bool HasKey(string key) { return All.ContainsKey(key); }
-		public static void DeleteKey(string key) { All.Remove(key); Write(); }
-		public static void DeleteAll() { All.Clear(); Write(); }
+		public static void DeleteKey(string key) { All.Remove(key); }
+		public static void DeleteAll() { All.Clear(); }
 		public static void Save() { Write(); }
-		// Forgets what is in memory, as a restart would.
-		internal static void Reload() { Values = null; }
 	}
 
 	public enum LightmapsMode { Single }
