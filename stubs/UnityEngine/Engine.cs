@@ -344,7 +344,6 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, float> d in Destroy_Queue.ToArray())
 				if (d.Value <= Time.time) { Destroy_Queue.Remove(d); Destroy_Now(d.Key); }
 			if (Pending_Level >= 0) Load_Level();
-			Input.End_Frame();
 		}
 
 		static void Load_Level()

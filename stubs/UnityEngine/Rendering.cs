@@ -121,9 +121,8 @@ namespace UnityEngine
 		public bool mute, loop, playOnAwake = true;
 		public int priority = 128;
 		internal bool Playing;
-		internal int Play_Count;
 		public bool isPlaying { get { return Playing; } }
-		public void Play() { Playing = true; Play_Count++; }
+		public void Play() { Playing = true; }
 		public void Stop() { Playing = false; }
 		public void Pause() { Playing = false; }
 	}

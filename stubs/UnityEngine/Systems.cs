@@ -9,21 +9,18 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, time, unscaledDeltaTime, unscaledTime, realtimeSinceStartup;
+		public static float deltaTime, time;
 		public static float timeScale = 1, fixedDeltaTime = 0.02f;
 		public static int frameCount;
 		internal static void Advance(float dt)
 		{
-			unscaledDeltaTime = dt;
-			unscaledTime += dt;
-			realtimeSinceStartup += dt;
 			deltaTime = dt * timeScale;
 			time += deltaTime;
 			frameCount++;
 		}
 		internal static void Reset()
 		{
-			deltaTime = time = unscaledDeltaTime = unscaledTime = realtimeSinceStartup = 0;
+			deltaTime = time = 0;
 			timeScale = 1;
 			fixedDeltaTime = 0.02f;
 			frameCount = 0;
@@ -87,7 +84,6 @@ namespace UnityEngine
 			Last_Touch_Position = mousePosition;
 			Touch_Began = Touch_Ended = false;
 		}
-		internal static void End_Frame() { }
 		internal static void Reset()
 		{
 			Held.Clear(); Down.Clear(); Up.Clear(); Next_Down.Clear(); Next_Up.Clear(); Touches.Clear();
