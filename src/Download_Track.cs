@@ -166,6 +166,11 @@ class Download_Track : MonoBehaviour
                 {
                     gameObject.GetComponent<Download_LightMaps>().Next_Track.Trigger_Download();
                 }
+                // Track 15 ends the chain: start the retry scan, as Download_LightMaps does.
+                if (Track_Number == 15)
+                {
+                    transform.parent.GetComponent<Download_Status_Record>().Check_All_Downloads();
+                }
 
             }
             else

@@ -181,25 +181,28 @@ public class Download_Tests : Race_Level
 	}
 
 	// A missing track or lightmap bundle fails that track, the chain goes on to the next, and the
-	// last track's check retries the failed one once the connection check answers (10 s apart).
+	// last track's check (failed or not) retries the failed one once the connection check answers
+	// (10 s apart).
 	[Theory]
 	[InlineData("Track_14")]
 	[InlineData("LM_14")]
+	[InlineData("Track_15")]
 	public void A_Failed_Track_Passes_To_The_Next_And_Is_Retried_Once_The_Connection_Answers(string missing)
 	{
+		bool last = missing == "Track_15";
 		Build_Menu(new[] { 14, 15 }, missing, "Ping");
 		Assert.True(Bundle_Server.Wait(() => Server.Count("Ping") == 1));
-		Assert.Equal(new[] { false, true }, Record.Track_Record.ToArray());
+		Assert.Equal(new[] { last, !last }, Record.Track_Record.ToArray());
 		Assert.Equal(1, Server.Count(missing));
 
-		Server.Put(missing, missing == "LM_14" ? "Texture2D LightmapFar-0" : "GameObject Track_14");
+		Server.Put(missing, missing == "LM_14" ? "Texture2D LightmapFar-0" : "GameObject " + missing);
 		Server.Put("Ping", "ok");
 		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
 
 		Assert.Equal(2, Server.Count("Ping"));
 		Assert.True(Time.time > 10);
 		Assert.Equal(2, Server.Count(missing));
-		Assert.Equal(1, Server.Count("Track_15"));
+		Assert.Equal(1, Server.Count(last ? "Track_14" : "Track_15"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -244,6 +247,21 @@ public class Download_Tests : Race_Level
 		Assert.Equal("Downloading Track [ 2/ 14 ]", Status.T_Download_Status.text);
 		Server.Release();
 		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
+		Assert.Empty(Host.Errors);
+	}
+
+	// With a failed middle track and a finished last one, the race level fills each done track's own
+	// bar, not the first ones.
+	[Fact]
+	public void In_A_Race_Level_A_Failed_Tracks_Bar_Stays_Empty()
+	{
+		Build_Menu(new[] { 13, 14, 15 }, "Track_14", "Ping");
+		Host.Register_Level(4, () => Build_Race());
+		Assert.True(Bundle_Server.Wait(() => Server.Count("Ping") == 1));
+		Application.LoadLevel(4);
+		Host.Run(1);
+
+		Assert.Equal(new[] { 1f, 0f, 1f }, Status.ProgressBars.GetRange(0, 3).ConvertAll(b => b.localScale.x).ToArray());
 		Assert.Empty(Host.Errors);
 	}
 }
