@@ -43,7 +43,7 @@ public class Download_Status_Record : MonoBehaviour
 
                 Camera.main.GetComponent<Global_Status>().ProgressBars[i].gameObject.SetActive(true);
 
-                if (i < Track_Record.Count && Track_Record[i])
+                if (Track_Record[i])
                 {
                     print(i + " Track is completed");
 

@@ -225,43 +225,29 @@ public class Download_Tests : Race_Level
 		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 1));
 	}
 
-	// Taken into a race level, the chain goes on: the bars show the done tracks and the running one's
-	// progress, the first half for the track and the second for its lightmaps.
+	// Taken into a race level, the chain goes on: each done track's own bar shows full, a failed one's
+	// stays empty, and the running one's follows its progress, the first half for the track and the
+	// second for its lightmaps.
 	[Fact]
 	public void In_A_Race_Level_The_Bars_Show_The_Done_Tracks_And_Follow_The_Running_One()
 	{
 		Server.Held.Add("Track_15");
 		Server.Held.Add("LM_15");
-		Build_Menu(new[] { 14, 15 });
+		Build_Menu(new[] { 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 }, "Track_5", "Ping");
 		Host.Register_Level(4, () => Build_Race());
-		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 1));
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 12));
 		Application.LoadLevel(4);
 
-		Assert.True(Bundle_Server.Wait(() => Status != null && Status.ProgressBars[1].localScale.x == 0.25f && Status.Progressbar_BG.activeSelf));
-		Assert.Equal("Downloading Track [ 2 / 14 ]", Status.T_Download_Status.text);
-		Assert.Equal(1, Status.ProgressBars[0].localScale.x);
-		Assert.Equal(0, Status.ProgressBars[2].localScale.x);
-		Assert.True(Status.ProgressBars[0].gameObject.activeSelf);
+		Assert.True(Bundle_Server.Wait(() => Status != null && Status.ProgressBars[13].localScale.x == 0.25f && Status.Progressbar_BG.activeSelf));
+		Assert.Equal("Downloading Track [ 14 / 14 ]", Status.T_Download_Status.text);
+		Assert.Equal(new[] { 1f, 1f, 1f, 0f, 1f }, Status.ProgressBars.GetRange(0, 5).ConvertAll(b => b.localScale.x).ToArray());
+		Assert.Equal(1, Status.ProgressBars[12].localScale.x);
+		Assert.True(Status.ProgressBars[3].gameObject.activeSelf);
 		Server.Release();
-		Assert.True(Bundle_Server.Wait(() => Status.ProgressBars[1].localScale.x == 0.75f));
-		Assert.Equal("Downloading Track [ 2/ 14 ]", Status.T_Download_Status.text);
+		Assert.True(Bundle_Server.Wait(() => Status.ProgressBars[13].localScale.x == 0.75f));
+		Assert.Equal("Downloading Track [ 14/ 14 ]", Status.T_Download_Status.text);
 		Server.Release();
-		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 2));
-		Assert.Empty(Host.Errors);
-	}
-
-	// With a failed middle track and a finished last one, the race level fills each done track's own
-	// bar, not the first ones.
-	[Fact]
-	public void In_A_Race_Level_A_Failed_Tracks_Bar_Stays_Empty()
-	{
-		Build_Menu(new[] { 13, 14, 15 }, "Track_14", "Ping");
-		Host.Register_Level(4, () => Build_Race());
-		Assert.True(Bundle_Server.Wait(() => Server.Count("Ping") == 1));
-		Application.LoadLevel(4);
-		Host.Run(1);
-
-		Assert.Equal(new[] { 1f, 0f, 1f }, Status.ProgressBars.GetRange(0, 3).ConvertAll(b => b.localScale.x).ToArray());
+		Assert.True(Bundle_Server.Wait(() => Record.Complete_Downloaded == 13));
 		Assert.Empty(Host.Errors);
 	}
 }
