@@ -336,12 +336,14 @@ public class Bike_Control : MonoBehaviour {
 			}
 			
 			
-			// With no touches both pedals are released, so letting go of the screen always stops
-			// drive and braking.
+			// With no touches both pedals are released, and in button mode the steering too, so
+			// letting go of the screen always stops drive, braking and turning.
 			if (Input.touchCount == 0) {
 				
 					Brake_Release();
 					Accelerate_Release();
+					if (Input_Type == 1)
+						IsTurning = 0;
 				
 			}
 			else {

@@ -522,11 +522,11 @@ public class Global_Status : MonoBehaviour
 			else
 			   Second = Best_Seconds.ToString();
 			
-			// The fraction is padded to at least two characters because two characters are indexed
-			// below. A stored 0 becomes "00".
+			// The stored fraction is the tenths digit, so a "0" follows it to fill the two characters
+			// indexed below. A stored 2 becomes "20".
 			Mili_Seconds = Best_Mili_Seconds.ToString();
 			if(Mili_Seconds.Length == 1)
-			   Mili_Seconds = "0" + Mili_Seconds;
+			   Mili_Seconds = Mili_Seconds + "0";
 			
 			Target_Text.SetActive(true);
 			
@@ -1249,12 +1249,13 @@ public class Global_Status : MonoBehaviour
 				// bike's slot then falls outside the ranked slots [0, Total_Racers).
 				Max_AI --;
 				Count = 30;
-				// When the last AI is gone the player has won. The player's time is recorded
-				// before the result screen, which follows 5 s later.
+				// When the last AI is gone the player has won. The player's name and time are
+				// recorded before the result screen, which follows 5 s later.
 				if(Max_AI == 0 || Total_Racers == 1)
 				{
 					Text_Countdown.SetActive(false);
 					Start_Elimination = false;
+					Racers_Name.Add(Player_Bike.GetComponent<Bike_Control>().Rider_Name);
 					Set_Player_Time();
 					Information_Text.GetComponent<TextMesh>().text = "Congratulations..! You won the Race..";
 					CancelInvoke("Elimination_Count_Down");
@@ -1267,6 +1268,8 @@ public class Global_Status : MonoBehaviour
 				Text_Countdown.SetActive(false);
 				Invoke("Show_Result", 5);
 				Player_Eliminated = true;
+				// The player is out last of those still racing.
+				Final_Current_Position = Total_Racers;
 				Information_Text.GetComponent<TextMesh>().text = "Hard Luck..!! You are Eliminated";
 				Start_Elimination = false;
 				CancelInvoke("Elimination_Count_Down");

@@ -68,10 +68,10 @@ public class Race_Time_On_End : MonoBehaviour {
 				
 			}
 
-			else 
+			// A crossing made riding the wrong way counts no lap.
+			else if(!Global_Data.Wrong_Way)
 			{
 
-				// Wrong-way crossings on the last lap also add a lap.
 				Global_Data.Current_Lap+=1;
 				Global_Data.Racers_Completed_Laps[C.GetComponent<Bike_Control>().Racer_Number]++;
 

@@ -26,11 +26,10 @@ public class WrongWay_Detector : MonoBehaviour {
 		New_Angle.y = Target.eulerAngles.y;
 		Bike_Follower.eulerAngles = New_Angle;
 
-		// The player is riding the wrong way only when this yaw exceeds the bike's yaw by more
-		// than 160 and less than 220 degrees. For example, 270 - 80 = 190 counts. A negative
-		// difference never counts, because both angles lie in 0 to 360.
-		if (transform.eulerAngles.y - Bike_Follower.eulerAngles.y  > 160) {
-			if (transform.eulerAngles.y - Bike_Follower.eulerAngles.y < 220) {
+		// The player is riding the wrong way when this yaw exceeds the bike's yaw, taken round
+		// the circle, by more than 160 and less than 220 degrees: 270 - 80 and 0 - 180 both count.
+		if (Mathf.Repeat (transform.eulerAngles.y - Bike_Follower.eulerAngles.y, 360) > 160) {
+			if (Mathf.Repeat (transform.eulerAngles.y - Bike_Follower.eulerAngles.y, 360) < 220) {
 				GS.Wrong_Way = true;
 				WrongWay_Image.SetActive (true);
 			}

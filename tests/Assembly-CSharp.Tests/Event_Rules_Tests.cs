@@ -44,7 +44,8 @@ public class Event_Rules_Tests : Race_Track
 		Assert.Empty(Host.Errors);
 	}
 
-	// With one AI the player in front wins when it is out; behind, the player is out.
+	// With one AI the player in front wins when it is out, named first in the table; behind, the
+	// player is out in second place.
 	[Theory]
 	[InlineData(20, true)]
 	[InlineData(-20, false)]
@@ -59,7 +60,8 @@ public class Event_Rules_Tests : Race_Track
 		// The result follows in 5 s, and no countdown or warning runs on under it.
 		Host.Run(15.1f);
 		Assert.Equal("Showing_Result", Status.Race_Status);
-		Assert.Equal(won ? "1" : "0", Status.GetComponent<Result_UI>().Position_Text.text);
+		Assert.Equal(won ? "Player_Guest" : "", Text("Name_1"));
+		Assert.Equal(won ? "1" : "2", Status.GetComponent<Result_UI>().Position_Text.text);
 		Assert.False(Shown("Elimination_CountDown"));
 		Assert.False(Shown("Elimination_Warning"));
 	}
@@ -73,7 +75,7 @@ public class Event_Rules_Tests : Race_Track
 		Build_Track(3, 0);
 		Assert.True(Run_To_Racing());
 		Assert.True(Shown("Target_Text"));
-		Assert.Equal("Target - 00:10:05", Text("Target_Text"));
+		Assert.Equal("Target - 00:10:50", Text("Target_Text"));
 		Lap(Player_Bike);
 		Assert.Equal(0, PlayerPrefs.GetInt("Best_Minutes_1"));
 		Assert.Equal(Status.Current_Seconds, PlayerPrefs.GetInt("Best_Seconds_1"));

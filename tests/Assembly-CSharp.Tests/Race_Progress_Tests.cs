@@ -121,13 +121,8 @@ public class Race_Progress_Tests : Race_Track
 		Assert.Equal(3, Shown(Hud.Player_Position));
 	}
 
-	// Wrong way while the track's yaw exceeds the bike's by more than 160 and less than 220 degrees.
-	[Theory]
-	[InlineData(150, 0, false)]
-	[InlineData(270, 80, true)]
-	[InlineData(350, 140, true)]
-	[InlineData(300, 60, false)]
-	public void Wrong_Way_Is_Flagged_Within_Its_Window(float track, float bike, bool wrong)
+	// The track's direction (yaw 0) with its wrong-way detector and sign.
+	Transform Build_Detector()
 	{
 		Transform detector = null;
 		Build_Track(2, 1, () =>
@@ -136,12 +131,40 @@ public class Race_Progress_Tests : Race_Track
 			detector.gameObject.AddComponent<WrongWay_Detector>().Bike_Follower = Make("Bike_Follower", detector.gameObject, Vector3.zero).transform;
 			Make("Wrong_Way", Parts["Camera_UI"]);
 		});
+		return detector;
+	}
+
+	// Wrong way while the track's yaw exceeds the bike's, round the circle, by more than 160 and
+	// less than 220 degrees.
+	[Theory]
+	[InlineData(150, 0, false)]
+	[InlineData(270, 80, true)]
+	[InlineData(0, 180, true)]
+	[InlineData(300, 60, false)]
+	public void Wrong_Way_Is_Flagged_Within_Its_Window(float track, float bike, bool wrong)
+	{
+		Transform detector = Build_Detector();
 		Host.Frame();
 		detector.eulerAngles = new Vector3(0, track, 0);
 		Player_Bike.transform.eulerAngles = new Vector3(0, bike, 0);
 		Host.Frame();
 		Assert.Equal(wrong, Status.Wrong_Way);
 		Assert.Equal(wrong, GameObject.Find("Wrong_Way") != null);
+	}
+
+	// Crossing the line on the last lap the wrong way neither finishes nor counts a lap.
+	[Fact]
+	public void A_Wrong_Way_Crossing_Counts_No_Lap()
+	{
+		Build_Detector();
+		Assert.True(Run_To_Racing());
+		Player_Bike.transform.eulerAngles = new Vector3(0, 180, 0);
+		Lap(Player_Bike);
+		Assert.True(Status.Wrong_Way);
+		Assert.Equal(1, Status.Current_Lap);
+		Assert.Equal(0, Status.Racers_Completed_Laps[0]);
+		Assert.Equal(1, Shown(Hud.Mesh_Current_Lap));
+		Assert.Equal("Racing", Status.Race_Status);
 	}
 
 	Directional_Line_Color First, Second;

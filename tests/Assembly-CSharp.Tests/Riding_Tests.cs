@@ -90,6 +90,16 @@ public class Riding_Tests : Race_Level
 		Tap(Parts["UI_Camera"], UI);
 		Assert.False(Bike.Cam_Head.activeSelf);
 		Assert.True(Main.enabled);
+
+		// A finger that slides off the arrow before it lifts straightens the bike as well.
+		Touch("UI_Left");
+		Host.Run(0.5f);
+		Host.Move(UI.WorldToScreenPoint(Parts["Lap_Text"].transform.position));
+		Host.Release();
+		Host.Run(2);
+		Assert.Equal(0, Bike.IsTurning);
+		Assert.InRange(Bike.Front_Wheel.localEulerAngles.y, 89, 91);
+		Assert.InRange(Player_Bike.transform.eulerAngles.z, 0, 1);
 		Assert.Empty(Host.Errors);
 	}
 
