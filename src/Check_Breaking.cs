@@ -37,7 +37,7 @@ public class Check_Breaking : MonoBehaviour {
 					Show_Message();
 				}
 			}
-			else{
+			else if(IsMessageShown){
 				IsMessageShown = false;
 				Time.timeScale = 1;
 				Text_Message.gameObject.SetActive(false);

@@ -6,6 +6,7 @@ public class Check_Left : MonoBehaviour {
 
 	Bike_Control BC;
 	bool IsChecked;
+	bool IsFollowed;
 	public bool IsAssigned;
 
 	public TextMesh Text_Message;
@@ -28,13 +29,13 @@ public class Check_Left : MonoBehaviour {
 	}
 	void Update () {
 		if(IsAssigned){
-			// IsChecked makes the prompt fire at most once; on every later frame the else branch
-			// resets time scale to 1.
+			// IsChecked makes the prompt fire at most once; it holds until the player turns left.
 			if(IsChecked == false && BC.Left_Status == false){
 				IsChecked = true;
 				Show_Message();
 			}
-			else{
+			else if(IsChecked == true && BC.Left_Status == true && IsFollowed == false){
+				IsFollowed = true;
 				Time.timeScale = 1;
 				Text_Message.gameObject.SetActive(false);
 			}

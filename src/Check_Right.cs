@@ -36,7 +36,7 @@ public class Check_Right : MonoBehaviour {
 				IsChecked = true;
 				Show_Message();
 			}
-			else{
+			else if(IsChecked == true && BC.Right_Status == true && IsFollowed == false){
 				Time.timeScale = 1;
 				Text_Message.gameObject.SetActive(false);
 			}

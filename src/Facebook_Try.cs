@@ -71,9 +71,6 @@ public class Facebook_Try : MonoBehaviour
 		{
 			Log_Object.GetComponent<TextMesh>().text = "Login Failed.. Try Again";
 			Login_Button.SetActive (true);
-			// A failed or cancelled login immediately opens the login dialog again, so the player
-			// is asked repeatedly until login succeeds.
-			FB.Login("email", Login_CallBack);
 		}
 
 	}

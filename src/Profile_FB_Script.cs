@@ -69,9 +69,6 @@ public class Profile_FB_Script : MonoBehaviour
 			{
 				Logout_Button.SetActive (false);
 				Login_Button.SetActive (true);
-				// A login that ends without a session asks again straight away, repeating until
-				// the player logs in.
-				FB.Login("email", Login_CallBack);
 			}
 		}
 

@@ -38,15 +38,24 @@ public class Profile_Tests : Menu_Test
 		Assert.Empty(Host.Errors);
 	}
 
-	[Fact]
-	public void A_Failed_Login_Leaves_The_Buttons_As_They_Were()
+	// A failed or cancelled login leaves Login shown, and no login is asked again until it is tapped.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void A_Failed_Or_Cancelled_Login_Leaves_Login_Shown_Until_It_Is_Tapped_Again(bool failed)
 	{
-		FB.Fail_Login = true;
+		FB.Fail_Login = failed;
+		FB.Cancel_Login = !failed;
 		Open_Profile_And_Log_In();
+		FB.Fail_Login = FB.Cancel_Login = false;
+		Host.Run(0.1f);
+		Assert.False(FB.IsLoggedIn);
 		Assert.True(O["Login_Button"].activeSelf);
 		Assert.False(O["Logout_Button"].activeSelf);
 		Assert.False(O["Share_Button"].activeSelf);
 		Assert.Empty(FB.API_Calls);
+		Tap("Button_Login", 0.1f);
+		Assert.True(FB.IsLoggedIn);
 	}
 
 	[Fact]
@@ -61,9 +70,10 @@ public class Profile_Tests : Menu_Test
 	}
 
 	[Fact]
-	public void Facebook_Try_Logs_In_Shows_The_Name_And_A_Small_Picture_Then_Shares_And_Invites()
+	public void Facebook_Try_Logs_In_After_A_Cancel_Shows_The_Name_And_A_Small_Picture_Then_Shares_And_Invites()
 	{
 		FB.Local_First_Name = "Ana";
+		FB.Cancel_Login = true;
 		Facebook_Try fb = null;
 		Host.Load(() =>
 		{
@@ -77,6 +87,15 @@ public class Profile_Tests : Menu_Test
 		Host.Frame();
 		Assert.True(O["Login_Button"].activeSelf);
 		Assert.False(O["Share_Button"].activeSelf);
+
+		// A cancel shows Login again and asks no second login by itself.
+		fb.Call_Login();
+		Host.Frame();
+		FB.Cancel_Login = false;
+		Host.Run(0.1f);
+		Assert.False(FB.IsLoggedIn);
+		Assert.Equal("Login Failed.. Try Again", O["Log_Object"].GetComponent<TextMesh>().text);
+		Assert.True(O["Login_Button"].activeSelf);
 
 		fb.Call_Login();
 		Host.Run(0.1f);

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,11 +7,13 @@ public class Tutorial_Tests : Race_Level
 	GameObject Tutorial;
 	TextMesh Message, Task;
 
-	// The tutorial object with its checks and messages, and a zone at z for each Set_Script setting.
-	void Build_Tutorial(params (float z, bool brakes, float target)[] zones)
+	// The tutorial object with its checks and messages (the message hidden), and a zone at z for each
+	// Set_Script check: Brakes, Acceleration, Left or Right.
+	void Build_Tutorial(params (float z, string check, float target)[] zones)
 	{
 		Tutorial = Make("Tutorial");
 		Tutorial.AddComponent<Check_Breaking>().Text_Message = Message = Text("Text_Message").GetComponent<TextMesh>();
+		Message.gameObject.SetActive(false);
 		Tutorial.AddComponent<Check_Acceleration>().Text_Message = Message;
 		Tutorial.AddComponent<Check_Left>().Text_Message = Message;
 		Tutorial.AddComponent<Check_Right>().Text_Message = Message;
@@ -24,8 +24,10 @@ public class Tutorial_Tests : Race_Level
 		{
 			Set_Script s = Zone("Zone", zone.z).AddComponent<Set_Script>();
 			s.Tutorial_Object = Tutorial;
-			s.Check_Brakes = zone.brakes;
-			s.Check_Acceleration = !zone.brakes;
+			s.Check_Brakes = zone.check == "Brakes";
+			s.Check_Acceleration = zone.check == "Acceleration";
+			s.Check_Left = zone.check == "Left";
+			s.Check_Right = zone.check == "Right";
 			s.Target_Speed = zone.target;
 			s.Text_message = Message.gameObject;
 			s.Text_Task = Task;
@@ -59,61 +61,18 @@ public class Tutorial_Tests : Race_Level
 		Host.Set_Wheel(Bike.Collider_Rear, speed / 0.05652f, Road);
 	}
 
-	// The menu (level 1) as far as Input_Script and the scripts it switches off look it up: the menu
-	// camera, the UI camera, BG_Tutorials in its view, the loading screen; other fields get plain parts.
-	void Build_Menu()
+	// The menu level as Menu_Test builds it (its base resets the scene first).
+	sealed class Menu : Menu_Test
 	{
-		Host.Load(() =>
-		{
-			Make_Camera("Camera_UI", new Vector3(0, 0, -10), "Camera_UI");
-			GameObject cam = Make("Main_Camera", null, null, "MainCamera");
-			cam.AddComponent<Camera>();
-			Input_Script input = cam.AddComponent<Input_Script>();
-			input.Sound_Heavy = Sound_Prefab("Sound_Heavy");
-			input.Sound_Light = Sound_Prefab("Sound_Light");
-			input.Loading_Object = Make("Loading");
-			Loading_Screen screen = input.Loading_Object.AddComponent<Loading_Screen>();
-			screen.T = Text("Loading_Text", input.Loading_Object);
-			Button("BG_Tutorials", null, new Vector3(0, 0, 5), new Vector3(4, 2, 0.1f));
-			List<Component> scripts = new List<Component> { input, screen,
-				cam.AddComponent<Transition_Flip_Forward>(), cam.AddComponent<Transition_Flip_Backward>(),
-				cam.AddComponent<Transition_Cube_Forward>(), cam.AddComponent<Transition_Cube_Backward>(),
-				cam.AddComponent<Transition_Settings>(), cam.AddComponent<Transition_Switch_Forward>(),
-				cam.AddComponent<Transition_Switch_Backward>(), cam.AddComponent<Transition_Cube_Forward_2>(),
-				cam.AddComponent<Transition_Cube_Backward_2>(), cam.AddComponent<Settings_Input>(),
-				cam.AddComponent<Extra_Elements_Fade_Out>(), cam.AddComponent<Extra_Elements_Fade_In>() };
-			foreach (Component c in scripts) Fill(c);
-		});
-	}
-
-	// Gives each unset public object field a plain part named as the field (lists get eleven).
-	static void Fill(Component c)
-	{
-		foreach (FieldInfo f in c.GetType().GetFields())
-		{
-			if (f.GetValue(c) is System.Collections.IList l && l.Count == 0)
-				for (int i = 0; i < 11; i++) l.Add(Part(f.FieldType.GetGenericArguments()[0], f.Name + "_" + i));
-			else if (f.GetValue(c) == null) f.SetValue(c, Part(f.FieldType, f.Name));
-		}
-	}
-
-	static object Part(System.Type t, string name)
-	{
-		if (t == typeof(Material)) return new Material();
-		if (t != typeof(GameObject) && t != typeof(Transform)) return null;
-		GameObject g = Make(name);
-		g.AddComponent<MeshRenderer>();
-		g.AddComponent<AudioSource>();
-		return t == typeof(Transform) ? (object)g.transform : g;
+		public Menu() { Build_Menu(); }
 	}
 
 	[Fact]
 	public void Tutorial_From_The_Menu_Prompts_The_Zone_Task_In_Slow_Motion_And_Ends_At_The_Menu()
 	{
 		// Level 4 as the menu's saved prefs leave it (Build_Race writes the same values back).
-		Host.Register_Level(4, () => Build_Race(PlayerPrefs.GetInt("Selected_Event", 1), PlayerPrefs.GetInt("Selected_Track"), () => Build_Tutorial((15, false, 40)), 0));
-		Build_Menu();
-		Host.Frame();
+		new Menu();
+		Host.Register_Level(4, () => Build_Race(PlayerPrefs.GetInt("Selected_Event", 1), PlayerPrefs.GetInt("Selected_Track"), () => Build_Tutorial((15, "Acceleration", 40)), 0));
 		Tap(GameObject.Find("BG_Tutorials"), GameObject.FindWithTag("Camera_UI").camera);
 		Assert.Equal(4, Application.loadedLevel);
 		Assert.True(Host.Run_Until(() => Status.Race_Status == "Racing", 8));
@@ -145,7 +104,7 @@ public class Tutorial_Tests : Race_Level
 	[InlineData(20, false)]
 	public void The_Brake_Prompt_Shows_Only_Above_The_Target_Speed(float speed, bool prompted)
 	{
-		Build_Race(6, 1, () => Build_Tutorial((15, true, 30)), 0);
+		Build_Race(6, 1, () => Build_Tutorial((15, "Brakes", 30)), 0);
 		Host.Frame();
 		Ride(speed);
 		Enter(15);
@@ -156,11 +115,45 @@ public class Tutorial_Tests : Race_Level
 		Assert.Empty(Host.Errors);
 	}
 
+	// Each task by its key: the prompt holds in slow motion until it is done, then hides with time back
+	// at 1; a pause after it keeps time stopped until Resume.
+	[Theory]
+	[InlineData("Acceleration", KeyCode.UpArrow, 40, "Dont slow down on Streigh Road.. Apply Accelerator..")]
+	[InlineData("Brakes", KeyCode.DownArrow, 10, "Don't go too High. Turn is ahead.. Apply Brakes..")]
+	[InlineData("Left", KeyCode.LeftArrow, 0, "Please Turn Left..")]
+	[InlineData("Right", KeyCode.RightArrow, 0, "Please Turn Right..")]
+	public void A_Zone_Prompt_Holds_Until_Its_Task_Is_Done_And_A_Pause_After_Keeps_Time_Stopped(string check, KeyCode key, float target, string prompt)
+	{
+		Build_Race(6, 1, () => Build_Tutorial((15, check, target)), 0);
+		Assert.True(Run_To_Racing());
+		Ride(20);
+		Enter(15);
+		Assert.True(Host.Run_Until(() => Time.timeScale == 0.02f, 1));
+		Host.Run(0.5f);
+		Assert.Equal(0.02f, Time.timeScale);
+		Assert.Equal(prompt, Message.text);
+		Assert.True(Message.gameObject.activeSelf);
+
+		Host.Press_Key(key);
+		Assert.True(Host.Run_Until(() => Time.timeScale == 1, 1));
+		Assert.False(Message.gameObject.activeSelf);
+
+		Host.Press_Key(KeyCode.Escape);
+		Host.Frame();
+		Host.Release_Key(KeyCode.Escape);
+		Host.Run(0.5f);
+		Assert.True(Parts["Pause_Menu"].activeSelf);
+		Assert.Equal(0, Time.timeScale);
+		Tap(Parts["Button_Resume"], UI);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Off_The_Road_The_Checks_Stop_And_The_Level_Reloads()
 	{
 		Host.Set_Level(4);
-		Build_Race(6, 1, () => Build_Tutorial((15, false, 40)), 0);
+		Build_Race(6, 1, () => Build_Tutorial((15, "Acceleration", 40)), 0);
 		Host.Frame();
 		Enter(15);
 		Host.Run(0.3f);
