@@ -881,11 +881,11 @@ public class Global_Status : MonoBehaviour
 		Race_Status = "Showing_Replay";
 		Player_Bike.audio.mute = true;
 		
-		Camera.main.audio.Stop();
-		Camera.main.audio.clip = Audio_Replay;
+		audio.Stop();
+		audio.clip = Audio_Replay;
 		
 		if(Music_Status)
-			Camera.main.audio.Play();
+			audio.Play();
 		
 		InGame_UI.SetActive(false);
 		

@@ -292,7 +292,7 @@ public class Pause_Script : MonoBehaviour {
 				{
 					// Aligns the UI camera with the main camera so the loading screen draws
 					// correctly.
-					UI_Cam.camera.aspect = Camera.main.aspect ; // ui cam aspect same as player cam aspect
+					UI_Cam.camera.aspect = Global_Script.camera.aspect ; // ui cam aspect same as player cam aspect
 
 					Play_Heavy_Beep();
 					// Time scale must be 1 before loading, else the loading animation and the next
@@ -310,7 +310,7 @@ public class Pause_Script : MonoBehaviour {
 				else if(H.collider.name=="Button_Main_Menu") // Main menu
 				{
 				
-					UI_Cam.camera.aspect = Camera.main.aspect ; // ui cam aspect same as player cam aspect
+					UI_Cam.camera.aspect = Global_Script.camera.aspect ; // ui cam aspect same as player cam aspect
 
 					Play_Heavy_Beep();
 					Time.timeScale=1;
@@ -354,7 +354,7 @@ public class Pause_Script : MonoBehaviour {
 					if(Music_Status==0)
 					{
 						// Music plays from the main camera's audio source.
-						Camera.main.audio.Play();
+						Global_Script.audio.Play();
 						Music_Status=1;
 						Global_Script.Music_Status=true;
 						Button_Music.renderer.material.mainTexture=Tex_Music_ON;
@@ -363,7 +363,7 @@ public class Pause_Script : MonoBehaviour {
 					}
 					else
 					{
-						Camera.main.audio.Stop();
+						Global_Script.audio.Stop();
 						Music_Status=0;
 						Global_Script.Music_Status=false;
 						Button_Music.renderer.material.mainTexture=Tex_Music_OFF;
@@ -395,8 +395,8 @@ public class Pause_Script : MonoBehaviour {
 						PlayerPrefs.Save();
 						
 						// Clears any roll left by tilt so the camera is level under touch control.
-						Camera.main.transform.localEulerAngles=new Vector3(0,0,0);
-						Camera.main.transform.localPosition=new Vector3(0,Camera.main.transform.localPosition.y,Camera.main.transform.localPosition.z);
+						Global_Script.transform.localEulerAngles=new Vector3(0,0,0);
+						Global_Script.transform.localPosition=new Vector3(0,Global_Script.transform.localPosition.y,Global_Script.transform.localPosition.z);
 
 					}
 					else //touch selected

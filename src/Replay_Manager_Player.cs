@@ -174,7 +174,7 @@ public class Replay_Manager_Player : MonoBehaviour {
 		
 		Global_Script.Player_Bike.GetComponent<Bike_Control>().Look_Obj.gameObject.GetComponent<Look_Obj_Rotation>().Start_Smooth_Rotate();
 		
-		transform.parent.gameObject.GetComponent<Follow_Rider_Bike>().enabled = false;
+		Global_Script.Camera_Parent.GetComponent<Follow_Rider_Bike>().enabled = false;
 		
 		Global_Script.Player_Bike.GetComponent<Camera_Tilt>().enabled = false;
 		

@@ -4,12 +4,15 @@ using Xunit;
 // Job 16: pause.
 public class Pause_Tests : Race_Level
 {
-	// Races a Head To Head on a phone and pauses it with the back key (Escape).
-	void Race_And_Pause()
+	// Races a Head To Head on a phone and pauses it with the back key (Escape), if asked with the head
+	// camera on (UI_Camera switches the main camera off).
+	void Race_And_Pause(bool head_Camera = false)
 	{
 		Host.Set_Platform(RuntimePlatform.Android);
 		Build_Race(2);
 		Assert.True(Run_To_Racing());
+		if (head_Camera) Tap(Parts["UI_Camera"], UI);
+		Assert.Equal(head_Camera, !Main.enabled);
 		Host.Press_Key(KeyCode.Escape);
 		Host.Frame();
 		Host.Release_Key(KeyCode.Escape);
@@ -17,9 +20,9 @@ public class Pause_Tests : Race_Level
 	}
 
 	[Fact]
-	public void Pause_Stops_Time_A_Control_Switch_Is_Saved_And_Used_And_Resume_Runs_Time_Again()
+	public void Pause_Stops_Time_Music_And_Control_Switches_Are_Saved_And_Used_And_Resume_Runs_Time_Again()
 	{
-		Race_And_Pause();
+		Race_And_Pause(true);
 		Assert.True(Parts["Pause_Menu"].activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Player_Bike.audio.mute && AI[0].audio.mute);
@@ -29,6 +32,12 @@ public class Pause_Tests : Race_Level
 		Assert.Equal(seconds, Status.T_Seconds);
 		Assert.Equal(fraction, Status.T_Mili_Seconds);
 
+		// Music off and on again, from the main camera's source.
+		Tap(Parts["Button_Music"], UI);
+		Assert.False(Main.audio.isPlaying);
+		Tap(Parts["Button_Music"], UI);
+		Assert.True(Main.audio.isPlaying);
+		Assert.Equal(1, PlayerPrefs.GetInt("Music_Status"));
 		// Tilt (the default) to touch: saved, the arrows shown, and the bike no longer steers by tilt.
 		Tap(Parts["Button_Controls_BG"], UI);
 		Assert.Equal(1, PlayerPrefs.GetInt("Input_Type"));
@@ -62,14 +71,15 @@ public class Pause_Tests : Race_Level
 		Assert.Empty(Host.Errors);
 	}
 
-	// Retry reloads the race level, Main Menu loads level 1, both through the loading screen with time running.
+	// With the head camera on, Retry reloads the race level, Main Menu loads level 1, both through the
+	// loading screen with time running.
 	[Theory]
 	[InlineData("Button_Rtry", 5)]
 	[InlineData("Button_Main_Menu", 1)]
 	public void Retry_And_Main_Menu_Load_Their_Level(string button, int level)
 	{
 		Host.Set_Level(5);
-		Race_And_Pause();
+		Race_And_Pause(true);
 		Tap(Parts[button], UI);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(new[] { level }, Host.Loaded_Levels);

@@ -47,7 +47,7 @@ public class Replay_Tests : Race_Level
 	}
 
 	[Fact]
-	public void View_Replay_Plays_The_Race_Back_With_The_Replay_Cameras_Stop_Ends_It_And_Next_Goes_To_The_Menu()
+	public void View_Replay_Plays_The_Race_Back_With_The_Replay_Cameras_Stop_Ends_It_A_Second_Plays_To_The_End_And_Next_Goes_To_The_Menu()
 	{
 		Record_Race(40);
 		Tap(Parts["UI_View_Replay"], UI);
@@ -67,6 +67,15 @@ public class Replay_Tests : Race_Level
 		Vector3 stopped = Player_Bike.transform.position;
 		Host.Run(0.5f);
 		Assert.Equal(stopped, Player_Bike.transform.position);
+
+		// View Replay again, with the main camera still off: it plays from the start to the result.
+		Tap(Parts["UI_View_Replay"], UI);
+		Assert.Equal("Showing_Replay", Status.Race_Status);
+		Assert.Same(Status.Audio_Replay, Main.audio.clip);
+		Assert.True(Player_Replay.FrameCount < 5);
+		while (Status.Race_Status == "Showing_Replay" && Player_Replay.FrameCount < 100) Play_Frame();
+		Assert.Equal("Showing_Result", Status.Race_Status);
+		Assert.True(Parts["Result"].activeSelf);
 		Tap(Parts["UI_Next"], UI);
 		Assert.Equal(new[] { 1 }, Host.Loaded_Levels);
 		Assert.Empty(Host.Errors);
