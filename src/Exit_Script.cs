@@ -59,6 +59,9 @@ public class Exit_Script : MonoBehaviour {
 			Zoom_In = true;
 			Zoom_Out = false;
 
+			Button_Info.SetActive(true);
+			Button_Exit.SetActive(true);
+
 		}
 	
 		if( Input.GetKeyUp(KeyCode.Mouse0))

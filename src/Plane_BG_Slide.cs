@@ -34,8 +34,7 @@ public class Plane_BG_Slide : MonoBehaviour
 		{
 			Objects[i].renderer.material.mainTextureOffset = new Vector2 (x, y);
 		}
-		// Dir 0 runs only once as an opening move; after that the states cycle 1, 2, 3 and back to
-		// 1.
+		// The states cycle 0, 1, 2, 3 and back to 0, one corner each.
 		if (Dir == 0) 
 		{
 			if (M.mainTextureOffset.x >= Max_Left)
@@ -65,12 +64,11 @@ public class Plane_BG_Slide : MonoBehaviour
 		} 
 		else if (Dir == 3) 
 		{
-			// Either edge ends this leg, since x and y reach their targets at different times.
-			if (M.mainTextureOffset.x >= Max_Left || M.mainTextureOffset.y >= Max_Bottom) 
+			if (M.mainTextureOffset.x <= Max_Right) 
 			{
 				Target_X = Max_Left;
 				Target_Y = Max_Top;
-				Dir = 1;
+				Dir = 0;
 			}
 		}
 	}

@@ -121,8 +121,8 @@ public class Settings_Input : MonoBehaviour {
 		// Both volume cursors in Update and the dot walkers assume volumes stay within 0..10.
 		// Volume_Materials and both dot lists are indexed directly by these values, so each needs
 		// at least 11 entries.
-		Current_Music_Volume = PlayerPrefs.GetInt ("Music_Volume", 0);
-		Current_Sound_Volume = PlayerPrefs.GetInt ("Sound_Volume", 0);
+		Current_Music_Volume = PlayerPrefs.GetInt ("Music_Volume", 10);
+		Current_Sound_Volume = PlayerPrefs.GetInt ("Sound_Volume", 10);
 		
 		// A stored 0 or a missing key means tilt steering. Any other value means touch.
 		if ( PlayerPrefs.GetInt ("Input_Type", 0) == 0 ) {
@@ -136,24 +136,20 @@ public class Settings_Input : MonoBehaviour {
 			Set_Music_OFF ();
 			
 		} else {
-			// When the saved status is on, the saved volume is overwritten with 10 at every load,
-			// so a player's partial volume is not restored.
-			Current_Music_Volume = 10;
-			PlayerPrefs.SetInt ("Music_Volume", Current_Music_Volume);
-			PlayerPrefs.Save ();
 			Set_Music_ON ();
 			
-			// After this loop the shared cursor i is left at 10, which matches the volume just
-			// set. Set_Music_Dots then has no steps to walk and only applies the indicator
-			// material. If the loop bound changes, the cursor and the volume drift apart.
-			for ( i = 0; i < 10; i++ ) {
+			// Every dot up to the saved volume is lit and the shared cursor i is left at that
+			// volume. Set_Music_Dots then has no steps to walk and only applies the indicator
+			// material.
+			for ( i = 0; i <= Current_Music_Volume; i++ ) {
 				Music_Dot_Mesh[i].GetComponent<MeshRenderer>().enabled = true;
 			}
+			i = Current_Music_Volume;
 			
 			New_Music_Rotation = Music_Roter.localEulerAngles;
-			// The dial is snapped to full (10 * 27 = 270) so it does not visibly sweep up from
-			// zero on load.
-			New_Music_Rotation.y = 270;
+			// The dial is snapped to the saved volume (27 degrees a step) so it does not visibly
+			// sweep up from zero on load.
+			New_Music_Rotation.y = Current_Music_Volume * 27;
 			Music_Roter.localEulerAngles = New_Music_Rotation;
 		}
 		
@@ -162,18 +158,16 @@ public class Settings_Input : MonoBehaviour {
 			Set_Sound_OFF ();
 			
 		} else {
-			Current_Sound_Volume = 10;
-			PlayerPrefs.SetInt ("Sound_Volume", Current_Sound_Volume);
-			PlayerPrefs.Save ();
 			Set_Sound_ON ();
 			
-			// The cursor k ends at 10 here, the same way i does for music.
-			for ( k = 0; k < 10; k++ ) {
+			// The cursor k ends at the saved volume here, the same way i does for music.
+			for ( k = 0; k <= Current_Sound_Volume; k++ ) {
 				Sound_Dot_Mesh[k].GetComponent<MeshRenderer>().enabled = true;
 			}
+			k = Current_Sound_Volume;
 			
 			New_Sound_Rotation = Sound_Roter.localEulerAngles;
-			New_Sound_Rotation.y = 270;
+			New_Sound_Rotation.y = Current_Sound_Volume * 27;
 			Sound_Roter.localEulerAngles = New_Sound_Rotation;
 		}
 		

@@ -49,6 +49,7 @@ public class Transition_Info : MonoBehaviour
                     // Cleared at once so a second tap during the slide-up cannot restart the close
                     // sequence.
                     Allow_To_Touch = false;
+                    CancelInvoke("Stop_Other_Process");
                     Instantiate(Sound_Heavy, Camera.main.transform.position, Quaternion.identity);
                     Send_Info_Up();
                     Start_Other_Process();

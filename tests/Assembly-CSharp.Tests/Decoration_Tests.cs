@@ -99,6 +99,14 @@ public class Decoration_Tests : Scene_Test
 		Assert.True(min == new Vector3(-0.2f, -0.16f, 0) && max == new Vector3(0.15f, 0.15f, 0));
 		Assert.Same(Flip.BG_3[0], Flip.Side_1_Middle[0].renderer.material.mainTexture);
 		Assert.Same(Flip.BG_4[0], Flip.Side_2_Down[0].renderer.material.mainTexture);
+		// Each loop of the slide ends at its bottom right corner: at about 11 s, 24 s and 38 s.
+		int corners = 0;
+		for (int i = 0; i < 1500; i++)
+		{
+			Host.Frame();
+			if (Offset(Slide) == new Vector2(-0.2f, 0.15f)) corners++;
+		}
+		Assert.Equal(2, corners);
 	}
 
 	[Fact]

@@ -254,6 +254,11 @@ public class Menu_Tests : Menu_Test
 		Assert.False(IS.enabled);
 		Tap("Button_Close_Info", 1.5f);
 		Assert_Menu_On("Obj_Main_Menu", "Obj_Info");
+		// Closed as soon as Close is live, before the menu's pause was due.
+		Tap("Button_Info", 1.6f);
+		Tap("Button_Close_Info", 1.5f);
+		Assert_Menu_On("Obj_Main_Menu", "Obj_Info");
+		Assert.True(Cam.GetComponent<Main_Menu_BG_Scroll>().enabled && Cam.GetComponent<Main_Menu_BGs_Fade>().enabled);
 
 		Tap("Button_Exit", 1);
 		Assert.True(O["Exit_Menu_Parent"].activeSelf);
@@ -280,6 +285,7 @@ public class Menu_Tests : Menu_Test
 		Host.Run(1);
 		Assert.False(O["Exit_Menu_Parent"].activeSelf);
 		Assert.True(IS.enabled);
+		Assert.True(O["Button_Info"].activeSelf && O["Button_Exit"].activeSelf);
 		Assert.False(Host.Quit_Called);
 	}
 
@@ -312,21 +318,33 @@ public class Menu_Tests : Menu_Test
 		Assert.Empty(Host.Errors);
 	}
 
-	[Theory]
-	[InlineData("Music_3", 3)]
-	[InlineData("Sound_7", 7)]
-	[InlineData("Music_0", 0)]
-	public void A_Dial_Takes_The_Volume_Of_The_Dot_Tapped(string dot, int volume)
+	[Fact]
+	public void The_Dials_Come_Back_At_The_Next_Load_As_Set_And_A_Dial_At_0_Turns_Off()
 	{
 		Build_Menu();
+		for (int n = 0; n <= 10; n++) Assert.True(O["Music_" + n].renderer.enabled && O["Sound_" + n].renderer.enabled);
 		Tap("BG_Settings", 2);
-		Tap(dot, 1.5f);
-		string kind = dot.Split('_')[0];
-		Assert.Equal(volume, PlayerPrefs.GetInt(kind + "_Volume"));
-		Assert.Equal(volume > 0 ? 1 : 0, PlayerPrefs.GetInt(kind + "_Status"));
-		Assert.Equal(volume * 0.1f, O[kind == "Music" ? "MO" : "Sound_Heavy"].audio.volume, 4);
-		Assert.Equal(volume > 0, O[dot].renderer.enabled);
-		Assert.False(O[kind + "_" + (volume + 1)].renderer.enabled);
+		Tap("Music_4", 1);
+		Tap("Sound_7", 1);
+		Assert.Empty(Host.Errors);
+		Host.Reset();
+		Build_Menu();
+		for (int n = 0; n <= 10; n++)
+		{
+			Assert.Equal(n <= 4, O["Music_" + n].renderer.enabled);
+			Assert.Equal(n <= 7, O["Sound_" + n].renderer.enabled);
+		}
+		Assert.Equal(108f, O["Music_Roter"].transform.localEulerAngles.y, 2);
+		Assert.Equal(189f, O["Sound_Roter"].transform.localEulerAngles.y, 2);
+		Assert.Equal(0.4f, O["MO"].audio.volume, 4);
+		Assert.Equal(0.7f, O["Sound_Heavy"].audio.volume, 4);
+
+		Tap("BG_Settings", 2);
+		Tap("Music_0", 1.5f);
+		Assert.True(PlayerPrefs.GetInt("Music_Volume") == 0 && PlayerPrefs.GetInt("Music_Status") == 0);
+		Assert.Equal(0f, O["MO"].audio.volume);
+		Assert.False(O["Music_0"].renderer.enabled || O["Music_1"].renderer.enabled);
+		Assert.Empty(Host.Errors);
 	}
 
 	[Fact]
@@ -342,13 +360,5 @@ public class Menu_Tests : Menu_Test
 		Assert.Equal(0, PlayerPrefs.GetInt("Input_Type"));
 		Tap("Collider_Tilt_OFF");
 		Assert.Equal(1, PlayerPrefs.GetInt("Input_Type"));
-	}
-
-	[Fact]
-	public void At_Load_The_Sound_Dial_Ends_Like_The_Music_Dial()
-	{
-		Build_Menu();
-		Host.Run(1);
-		for (int n = 0; n <= 10; n++) Assert.Equal(O["Music_" + n].renderer.enabled, O["Sound_" + n].renderer.enabled);
 	}
 }
