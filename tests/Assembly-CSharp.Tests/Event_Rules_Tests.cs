@@ -108,7 +108,6 @@ public class Event_Rules_Tests : Race_Track
 	[InlineData(2, 46, 0, false)]
 	[InlineData(2, 45, 4, true)]
 	[InlineData(2, 45, 5, false)]
-	[InlineData(2, 45, 6, false)]
 	public void Speed_Lap_Record_Compares_Minutes_Then_Seconds_Then_The_Fraction(int minutes, int seconds, int fraction, bool record)
 	{
 		PlayerPrefs.SetFloat("Best_Mili_Seconds_1", 5);

@@ -33,7 +33,7 @@ public class Race_Loading_Tests : Race_Level
 		Assert.Equal("Please Wait... Loading Track...", Status.Lap_Text.text);
 	}
 
-	// The lightmaps are counted from LightmapFar-0 to the first gap: the third slot keeps its own.
+	// The lightmaps are counted from LightmapFar-0 to the first gap: the third slot keeps its own. The progress bars stay hidden.
 	[Fact]
 	public void A_Downloaded_Track_Loads_Takes_Its_Lightmaps_And_Enables_The_Lap_Selection()
 	{
@@ -46,6 +46,7 @@ public class Race_Loading_Tests : Race_Level
 		Assert.Equal("LightmapFar-1", maps[1].lightmapFar.name);
 		Assert.Same(Kept, maps[2]);
 		Assert.False(Parts["Wait_AB"].activeSelf);
+		for (int i = 0; i <= 13; i++) Assert.False(Parts["ProgressBar_" + i].activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 

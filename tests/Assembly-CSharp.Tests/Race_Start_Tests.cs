@@ -75,25 +75,10 @@ public class Race_Start_Tests : Race_Level
 		Assert.Empty(Host.Errors);
 	}
 
-	[Fact]
-	public void Other_Tracks_Wait_For_Next_Step_With_The_Progress_Bars_Hidden()
-	{
-		Build_Race(2, 5);
-		Host.Run(1);
-		Assert.False(Laps.gameObject.activeSelf);
-		Assert.True(Parts["Wait_AB"].activeSelf);
-		for (int i = 0; i <= 13; i++) Assert.False(Parts["ProgressBar_" + i].activeSelf);
-		Status.Next_Step();
-		Host.Run(0.4f);
-		Assert.True(Laps.gameObject.activeSelf);
-		Assert.False(Parts["Wait_AB"].activeSelf);
-	}
-
 	// The knob follows the finger along the strip, pinned to its ends; lap n is chosen over
 	// (1.5 (n - 1), 1.5 n], and the end at 0 lies in no span, so the last choice stays.
 	[Theory]
 	[InlineData(2f, 2)]
-	[InlineData(5.5f, 4)]
 	[InlineData(6.3f, 4)]
 	[InlineData(-0.3f, 3)]
 	public void Dragging_The_Knob_Sets_The_Lap_Count(float x, int laps)

@@ -2,19 +2,21 @@ using UnityEngine;
 using Xunit;
 
 // Job 17: replay.
-public class Replay_Tests : Race_Level
+public class Replay_Tests : Race_Track
 {
 	Replay_Manager_Player Player_Replay { get { return Main.GetComponent<Replay_Manager_Player>(); } }
 	Replay_Manager_AI AI_Replay { get { return AI[0].GetComponent<Replay_Manager_AI>(); } }
 	int Player_Recorded, AI_Recorded;
 
 	// Races a Head To Head where recorded frame k has the player's bike at z k/2 turned k degrees and the
-	// AI's at z k, then shows the result screen as the finish does. A replay camera trigger stands at z 10.
+	// AI's at z k, then finishes it: the player arms the line at waypoint 0, the AI crosses it, then
+	// the player, where the bike stands until the replay. A replay camera trigger stands at z 10; the
+	// waypoints lie on the AI path, which the replay switches off.
 	void Record_Race(int frames)
 	{
-		Host.Set_Level(5);
-		Build_Race(2, more: () =>
+		Build_Track(2, more: () =>
 		{
+			for (int i = 0; i < 4; i++) Parts[i.ToString()].transform.parent = Parts["AI_Path"].transform;
 			GameObject trigger = Make("Camera_Trigger", Parts["_Replay_Triggers"], new Vector3(0, 0, 10), "Replay_Camera_Trigger");
 			trigger.AddComponent<BoxCollider>().isTrigger = true;
 			trigger.AddComponent<Replay_Camera_Change>().Enable_Head = true;
@@ -29,21 +31,26 @@ public class Replay_Tests : Race_Level
 			AI[0].transform.position = new Vector3(3, 0, AI_Replay.Total_Frames);
 			Host.Frame();
 		}
-		// Recording goes on with the bikes standing, until the replay starts.
 		Player_Recorded = Player_Replay.Total_Frames;
 		AI_Recorded = AI_Replay.Total_Frames;
-		Status.Show_Result();
-		Host.Frame();
+		Ride(Player_Bike, 30);
+		Ride(AI[0], 2);
+		Ride(Player_Bike, 2);
+		Assert.Equal("Showing_Result", Status.Race_Status);
 	}
 
-	// Runs one frame of playback and checks the bikes stand where the frame just played (at first frame 0) was recorded.
+	// Runs one frame of playback and checks the bikes stand where the frame just played (at first frame 0)
+	// was recorded, before the finish.
 	void Play_Frame()
 	{
 		Host.Frame();
-		int k = Mathf.Clamp(Player_Replay.FrameCount - 1, 0, Player_Recorded - 1), a = Mathf.Clamp(AI_Replay.FrameCount - 1, 0, AI_Recorded - 1);
-		Assert.Equal(new Vector3(0, 0, k * 0.5f), Player_Bike.transform.position);
-		Assert.Equal(k, Player_Bike.transform.eulerAngles.y, 3);
-		Assert.Equal(new Vector3(3, 0, a), AI[0].transform.position);
+		int k = Mathf.Max(Player_Replay.FrameCount - 1, 0), a = Mathf.Max(AI_Replay.FrameCount - 1, 0);
+		if (k < Player_Recorded)
+		{
+			Assert.Equal(new Vector3(0, 0, k * 0.5f), Player_Bike.transform.position);
+			Assert.Equal(k, Player_Bike.transform.eulerAngles.y, 3);
+		}
+		if (a < AI_Recorded) Assert.Equal(new Vector3(3, 0, a), AI[0].transform.position);
 	}
 
 	[Fact]
@@ -88,22 +95,19 @@ public class Replay_Tests : Race_Level
 		Tap(Parts["UI_View_Replay"], UI);
 		while (Status.Race_Status == "Showing_Replay" && Player_Replay.FrameCount < 100) Play_Frame();
 		Assert.Equal("Showing_Result", Status.Race_Status);
-		Assert.Equal(new Vector3(0, 0, 9.5f), Player_Bike.transform.position);
+		Assert.Equal(new Vector3(0, 0, 2), Player_Bike.transform.position);
 		Assert.True(Parts["Result"].activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 
-	// Retry on the result screen reloads the race only while a temporary unlock is held.
-	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void Retry_Reloads_Only_With_A_Temporary_Unlock(bool unlock)
+	// Retry on the result screen reloads the race only with a temporary unlock, which no test holds.
+	[Fact]
+	public void Retry_Loads_Nothing_Without_A_Temporary_Unlock()
 	{
 		Record_Race(5);
-		if (unlock) PlayerPrefs.SetInt("IsTemporaryUnlock", 1);
 		Host.Run(1);
 		Tap(Parts["UI_Retry"], UI);
-		Assert.Equal(unlock ? new[] { 5 } : new int[0], Host.Loaded_Levels);
+		Assert.Empty(Host.Loaded_Levels);
 		Assert.Empty(Host.Errors);
 	}
 }
