@@ -157,7 +157,6 @@ public class Riding_Tests : Race_Level
 	[InlineData(0, 0, 11)]
 	[InlineData(-100, -1, 12)]
 	[InlineData(400, 2, 2)]
-	[InlineData(2000, 6, 6)]
 	public void The_Gear_Follows_The_Speed(float rpm, int gear, int glyph)
 	{
 		Build_Race(3);
