@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The store's answer to a purchase or restore.
 /// </summary>

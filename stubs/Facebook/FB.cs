@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Facebook
 {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 }
 
 public delegate void InitDelegate();
@@ -94,17 +94,9 @@ public static class FB
 		return new FBResult(JsonSerializer.Serialize(profile));
 	}
 
-	public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "", FacebookDelegate callback = null)
-	{
-		Feeds.Add(link);
-		Host_Later(() => { if (callback != null) callback(new FBResult("{\"id\":\"post\"}")); });
-	}
+	public static void Feed(string toId = "", string link = "", string linkName = "", string linkCaption = "", string linkDescription = "", string picture = "") { Feeds.Add(link); }
 
-	public static void AppRequest(string message, string title = "", FacebookDelegate callback = null)
-	{
-		App_Requests.Add(message);
-		Host_Later(() => { if (callback != null) callback(new FBResult("{\"request\":\"sent\"}")); });
-	}
+	public static void AppRequest(string message, string title = "") { App_Requests.Add(message); }
 
 	static void Host_Later(Action a) { Engine.Later.Add(a); }
 

@@ -166,7 +166,6 @@ namespace UnityEngine
 		{
 			GameObject c = new GameObject(g.name);
 			c.tag = g.tag;
-			c.layer = g.layer;
 			c.Active_Self = g.Active_Self;
 			c.transform.localPosition = g.transform.localPosition;
 			c.transform.localRotation = g.transform.localRotation;

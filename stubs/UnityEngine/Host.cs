@@ -55,7 +55,6 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject g) { g.Prefab_Root = true; return g; }
 
 		public static void Frame() { Engine.Frame(Frame_Time); }
-		public static void Frame(float dt) { Engine.Frame(dt); }
 		public static void Run(float seconds)
 		{
 			for (float t = 0; t < seconds - 1e-4f; t += Frame_Time) Engine.Frame(Frame_Time);

@@ -1,7 +1,6 @@
 // Stand-in for Unity 4's MonoBehaviour: Invoke, InvokeRepeating, CancelInvoke and coroutines on scaled time.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -11,7 +10,6 @@ namespace UnityEngine
 
 		public void Invoke(string method, float time) { Engine.Invokes.Add(new Engine.Invoke_Call(this, method, Time.time + time, -1)); }
 		public void InvokeRepeating(string method, float time, float rate) { Engine.Invokes.Add(new Engine.Invoke_Call(this, method, Time.time + time, rate)); }
-		public void CancelInvoke() { Engine.Invokes.RemoveAll(i => i.Owner == this); }
 		public void CancelInvoke(string method) { Engine.Invokes.RemoveAll(i => i.Owner == this && i.Method == method); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.Start_Coroutine(this, routine, null); }
@@ -22,7 +20,6 @@ namespace UnityEngine
 			return r is IEnumerator ? Engine.Start_Coroutine(this, (IEnumerator)r, method) : null;
 		}
 		public void StopCoroutine(string method) { Engine.Coroutines.ForEach(c => { if (c.Owner == this && c.Name == method) c.Done = true; }); }
-		public void StopCoroutine(IEnumerator routine) { Engine.Coroutines.ForEach(c => { if (c.Owner == this && c.Routine == routine) c.Done = true; }); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
@@ -43,8 +40,6 @@ namespace UnityEngine
 		internal float Seconds;
 		public WaitForSeconds(float seconds) { Seconds = seconds; }
 	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{

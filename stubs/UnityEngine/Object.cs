@@ -1,9 +1,7 @@
 // Stand-in for Unity 4's UnityEngine.Object, GameObject and Component: the scene, components,
 // Instantiate with re-pointed references, Destroy and the "destroyed equals null" rule.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -58,9 +56,7 @@ namespace UnityEngine
 		internal bool Active_Self = true, Kept, Prefab_Root;
 		Transform Own_Transform;
 		public string tag = "Untagged";
-		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components)
 		{
 			this.name = name;
@@ -78,7 +74,6 @@ namespace UnityEngine
 		{
 			get { return Active_Self && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		internal bool Is_Prefab { get { return transform.root.gameObject.Prefab_Root; } }
 
 		public void SetActive(bool value)
@@ -87,35 +82,11 @@ namespace UnityEngine
 			Active_Self = value;
 			Engine.Refresh_Tree(this);
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in Components) if (type.IsInstanceOfType(c) && !c.Is_Destroyed) return c;
-			return null;
-		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in Components) if (c.GetType().Name == type && !c.Is_Destroyed) return c;
-			return null;
-		}
-		public T[] GetComponents<T>() where T : Component
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in Components) if (c is T && !c.Is_Destroyed) found.Add((T)c);
-			return found.ToArray();
-		}
-		public T GetComponentInChildren<T>() where T : Component
-		{
-			if (!activeInHierarchy) return null;
-			T c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (Transform child in transform.Children)
-			{
-				c = child.gameObject.GetComponentInChildren<T>();
-				if (c != null) return c;
-			}
 			return null;
 		}
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -136,13 +107,6 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-
-		public void SendMessage(string method) { SendMessage(method, null); }
-		public void SendMessage(string method, object value)
-		{
-			foreach (Component c in Components.ToArray())
-				if (c is MonoBehaviour) Engine.Call((MonoBehaviour)c, method, value == null ? null : new object[] { value });
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -172,20 +136,13 @@ namespace UnityEngine
 		public Transform transform { get { return Owner.transform; } }
 		public override string name { get { return Owner.name; } set { Owner.name = value; } }
 		public string tag { get { return Owner.tag; } set { Owner.tag = value; } }
-		public bool CompareTag(string t) { return Owner.tag == t; }
 		public T GetComponent<T>() where T : Component { return Owner.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return Owner.GetComponent(type); }
-		public Component GetComponent(string type) { return Owner.GetComponent(type); }
-		public T[] GetComponents<T>() where T : Component { return Owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return Owner.GetComponentInChildren<T>(); }
 		public Renderer renderer { get { return Owner.renderer; } }
 		public AudioSource audio { get { return Owner.audio; } }
 		public Rigidbody rigidbody { get { return Owner.rigidbody; } }
 		public Camera camera { get { return Owner.camera; } }
 		public Collider collider { get { return Owner.collider; } }
 		public Animation animation { get { return Owner.animation; } }
-		public void SendMessage(string method) { Owner.SendMessage(method); }
-		public void SendMessage(string method, object value) { Owner.SendMessage(method, value); }
 		// Engine components copy their own state when their object is instantiated.
 		internal virtual Component Clone_Component() { return (Component)MemberwiseClone(); }
 	}

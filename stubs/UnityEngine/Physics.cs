@@ -10,10 +10,8 @@ namespace UnityEngine
 	{
 		public Vector3 center, extents;
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
-		public Vector3 size { get { return extents * 2; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-		public bool Contains(Vector3 p) { return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z; }
 		public bool Intersects(Bounds b) { return min.x <= b.max.x && max.x >= b.min.x && min.y <= b.max.y && max.y >= b.min.y && min.z <= b.max.z && max.z >= b.min.z; }
 		// Distance along the ray to the box, or -1.
 		internal float Hit(Ray r)
@@ -45,25 +43,13 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point, normal;
+		public Vector3 point;
 		public float distance;
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-	}
-
-	public struct ContactPoint
-	{
-		public Vector3 point, normal;
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
-		public ContactPoint[] contacts = new ContactPoint[0];
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public class Collider : Component
@@ -105,16 +91,6 @@ namespace UnityEngine
 		internal override Vector3 Local_Size { get { return size; } }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f;
-		internal override Vector3 Local_Center { get { return center; } }
-		internal override Vector3 Local_Size { get { return Vector3.one * radius * 2; } }
-	}
-
-	public class MeshCollider : Collider { }
-
 	public struct WheelHit
 	{
 		public Collider collider;
@@ -124,7 +100,7 @@ namespace UnityEngine
 	public class WheelCollider : Collider
 	{
 		public Vector3 center = Vector3.zero;
-		public float radius = 0.5f, suspensionDistance = 0.3f, motorTorque, brakeTorque, steerAngle, mass = 1;
+		public float radius = 0.5f, motorTorque, brakeTorque;
 		// Set by the host, as the physics engine would report them.
 		internal float Rpm;
 		internal Collider Ground;
@@ -148,7 +124,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity, centerOfMass;
 		public float mass = 1, drag, angularDrag = 0.05f;
-		public bool isKinematic, useGravity = true;
+		public bool isKinematic;
 		public RigidbodyInterpolation interpolation;
 		// Forces are kept as the velocity change they give; nothing integrates them.
 		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
@@ -186,9 +162,7 @@ namespace UnityEngine
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray.origin, ray.direction, out hit, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray.origin, ray.direction, out hit, distance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(origin, direction, out hit, float.PositiveInfinity); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
 		{
 			hit = new RaycastHit();
@@ -202,7 +176,6 @@ namespace UnityEngine
 				hit.collider = c;
 				hit.distance = d;
 				hit.point = r.GetPoint(d);
-				hit.normal = -r.direction;
 			}
 			return hit.collider != null;
 		}
@@ -241,23 +214,11 @@ namespace UnityEngine
 				}
 				else
 				{
-					Send(a, "OnCollisionEnter", Make_Collision(b, a));
-					Send(b, "OnCollisionEnter", Make_Collision(a, b));
+					Send(a, "OnCollisionEnter", new Collision { collider = b });
+					Send(b, "OnCollisionEnter", new Collision { collider = a });
 				}
 			}
 			Touching = now;
-		}
-
-		static Collision Make_Collision(Collider other, Collider self)
-		{
-			Collision c = new Collision();
-			c.collider = other;
-			Rigidbody ro = other.attachedRigidbody, rs = self.attachedRigidbody;
-			c.relativeVelocity = (ro != null ? ro.velocity : Vector3.zero) - (rs != null ? rs.velocity : Vector3.zero);
-			ContactPoint p = new ContactPoint();
-			p.point = other.bounds.center;
-			c.contacts = new ContactPoint[] { p };
-			return c;
 		}
 
 		// Sent to the collider's object and, where different, its rigidbody's object.

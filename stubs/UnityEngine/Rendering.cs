@@ -1,13 +1,12 @@
 // Stand-in for Unity 4's cameras, renderers, materials, textures, meshes, text meshes, lights, audio
-// and animation: they keep the values scripts set and return them; nothing is drawn or played.
+// and animation: they keep the values scripts set and return them; nothing is drawn, played or animated.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60, orthographicSize = 5, nearClipPlane = 0.3f, farClipPlane = 1000, depth;
+		public float fieldOfView = 60, orthographicSize = 5;
 		public bool orthographic;
 		float Aspect = -1;
 		public float aspect { get { return Aspect > 0 ? Aspect : (float)Screen.width / Screen.height; } set { Aspect = value; } }
@@ -86,7 +85,6 @@ namespace UnityEngine
 			set { Instance = value; }
 		}
 		public Material sharedMaterial { get { return Instance ?? Shared; } set { Shared = value; Instance = null; } }
-		public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 		internal override Component Clone_Component()
 		{
 			Renderer r = (Renderer)MemberwiseClone();
@@ -101,7 +99,6 @@ namespace UnityEngine
 	public class TextMesh : Component
 	{
 		public string text = "";
-		public Color color = Color.white;
 		public int fontSize;
 	}
 
@@ -118,54 +115,18 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool mute, loop, playOnAwake = true;
-		public int priority = 128;
+		public bool mute;
 		internal bool Playing;
 		public bool isPlaying { get { return Playing; } }
 		public void Play() { Playing = true; }
 		public void Stop() { Playing = false; }
-		public void Pause() { Playing = false; }
 	}
 
-	public class AnimationClip : Object
-	{
-		public float length = 1;
-	}
+	public class AnimationClip : Object { }
 
-	public class AnimationState
-	{
-		public string name;
-		public float speed = 1, time, weight;
-		public bool enabled;
-		public AnimationClip clip;
-	}
-
-	// Keeps which clip plays; the clip's motion itself is art that is not here.
+	// The clip's motion is art that is not here: a cross-fade moves nothing.
 	public class Animation : Behaviour
 	{
-		public AnimationClip clip;
-		internal string Playing;
-		Dictionary<string, AnimationState> States = new Dictionary<string, AnimationState>();
-		public AnimationState this[string name]
-		{
-			get
-			{
-				AnimationState s;
-				if (!States.TryGetValue(name, out s)) { s = new AnimationState(); s.name = name; States[name] = s; }
-				return s;
-			}
-		}
-		public bool isPlaying { get { return Playing != null; } }
-		public bool Play() { Playing = clip != null ? clip.name : ""; return true; }
-		public bool Play(string name) { Playing = name; this[name].enabled = true; return true; }
-		public void CrossFade(string name) { Play(name); }
-		public void CrossFade(string name, float fade_Length) { Play(name); }
-		public void Stop() { Playing = null; }
-		internal override Component Clone_Component()
-		{
-			Animation a = (Animation)MemberwiseClone();
-			a.States = new Dictionary<string, AnimationState>();
-			return a;
-		}
+		public void CrossFade(string name, float fade_Length) { }
 	}
 }

@@ -29,16 +29,15 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, Escape, UpArrow, DownArrow, RightArrow, LeftArrow, V, Mouse0
+		Escape, UpArrow, DownArrow, RightArrow, LeftArrow, V, Mouse0
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Stationary, Ended }
 
 	public struct Touch
 	{
-		public Vector2 position, deltaPosition;
+		public Vector2 position;
 		public TouchPhase phase;
-		public int tapCount;
 	}
 
 	public static class Input
@@ -76,9 +75,7 @@ namespace UnityEngine
 				Vector2 p = mousePosition;
 				Touch t = new Touch();
 				t.position = p;
-				t.deltaPosition = p - (Vector2)Last_Touch_Position;
-				t.tapCount = 1;
-				t.phase = Touch_Began ? TouchPhase.Began : !Touching ? TouchPhase.Ended : t.deltaPosition.magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary;
+				t.phase = Touch_Began ? TouchPhase.Began : !Touching ? TouchPhase.Ended : (p - (Vector2)Last_Touch_Position).magnitude > 0 ? TouchPhase.Moved : TouchPhase.Stationary;
 				Touches.Add(t);
 			}
 			Last_Touch_Position = mousePosition;
@@ -134,7 +131,6 @@ namespace UnityEngine
 	{
 		internal static int Level = 3;
 		public static int GetQualityLevel() { return Level; }
-		public static void SetQualityLevel(int index) { Level = index; }
 		public static void SetQualityLevel(int index, bool apply_Expensive_Changes) { Level = index; }
 	}
 

@@ -1,10 +1,9 @@
 // Stand-in for Unity 4's Transform: parent and children, local and world position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal List<Transform> Children = new List<Transform>();
 		Transform Parent;
@@ -34,7 +33,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return Parent == null ? this : Parent.root; } }
-		public IEnumerator GetEnumerator() { return Children.ToArray().GetEnumerator(); }
 		public Transform Find(string name)
 		{
 			string[] parts = name.Split('/');

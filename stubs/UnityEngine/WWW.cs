@@ -72,16 +72,9 @@ namespace UnityEngine
 			}
 		}
 
-		public string url { get { return Url; } }
 		public bool isDone { get { return Done; } }
 		public float progress { get { return Progress; } }
 		public string error { get { return Done ? Error : null; } }
-		public byte[] bytes { get { return Done ? Bytes : null; } }
-		public string text { get { return Done && Bytes != null ? Encoding.UTF8.GetString(Bytes) : ""; } }
-		public Texture2D texture
-		{
-			get { Texture2D t = new Texture2D(); t.name = Url; return t; }
-		}
 		public AssetBundle assetBundle
 		{
 			get
@@ -121,6 +114,5 @@ namespace UnityEngine
 		public Object mainAsset { get { return Assets.Count > 0 ? Assets[0] : null; } }
 		public bool Contains(string name) { return Assets.Exists(a => a.name == name); }
 		public Object Load(string name) { return Assets.Find(a => a.name == name); }
-		public Object Load(string name, Type type) { return Assets.Find(a => a.name == name && type.IsInstanceOfType(a)); }
 	}
 }
