@@ -28,8 +28,9 @@ public class WrongWay_Detector : MonoBehaviour {
 
 		// The player is riding the wrong way when this yaw exceeds the bike's yaw, taken round
 		// the circle, by more than 160 and less than 220 degrees: 270 - 80 and 0 - 180 both count.
-		if (Mathf.Repeat (transform.eulerAngles.y - Bike_Follower.eulerAngles.y, 360) > 160) {
-			if (Mathf.Repeat (transform.eulerAngles.y - Bike_Follower.eulerAngles.y, 360) < 220) {
+		float Yaw_Difference = Mathf.Repeat (transform.eulerAngles.y - Bike_Follower.eulerAngles.y, 360);
+		if (Yaw_Difference > 160) {
+			if (Yaw_Difference < 220) {
 				GS.Wrong_Way = true;
 				WrongWay_Image.SetActive (true);
 			}
