@@ -10,10 +10,11 @@ public class Dont_Destroy_Me : MonoBehaviour
 		// earlier scene.
 		GameObject Duplicate_Check = GameObject.Find(gameObject.name);
 
-		// If Find returned another object, that one is destroyed and this one stays.
+		// If Find returned another object, that one is destroyed and this one is kept across loads instead.
 		if (Duplicate_Check != gameObject)
 		{
 			Destroy(Duplicate_Check);
+			DontDestroyOnLoad(gameObject);
 		}
 		else
 		{

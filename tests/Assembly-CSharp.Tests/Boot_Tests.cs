@@ -40,6 +40,10 @@ public class Boot_Tests : Scene_Test
 
 		Assert.Single(GameObject.FindObjectsOfType(typeof(Dont_Destroy_Me)));
 		Assert.True(first == null);
+		// The one that stayed is kept through the next load too.
+		Application.LoadLevel(2);
+		Host.Run(0.1f);
+		Assert.NotNull(GameObject.Find("Music"));
 	}
 
 	[Fact]
