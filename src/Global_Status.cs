@@ -1120,11 +1120,16 @@ public class Global_Status : MonoBehaviour
 		if(Selected_Event != 1 && Total_AI_Crossed <= Max_AI)
 		{
 			// With only two racers the player's place is compared directly instead of through
-			// Positions, except in Elimination, whose countdown reads Positions. When the two
-			// distances are exactly equal, Current_Position keeps its previous value.
+			// Positions, except in Elimination, whose countdown reads Positions: laps first, then
+			// the next waypoint. When the two distances are exactly equal, Current_Position keeps
+			// its previous value.
 			if(Total_Racers == 2 && Selected_Event != 5)
 			{
-				if(Racers_Next_Waypoint[0] == Racers_Next_Waypoint[1])
+				if(Racers_Completed_Laps[0] != Racers_Completed_Laps[1])
+				{
+					Current_Position = Racers_Completed_Laps[0] > Racers_Completed_Laps[1] ? 1 : 2;
+				}
+				else if(Racers_Next_Waypoint[0] == Racers_Next_Waypoint[1])
 				{
 					Racers_Distance[0] = Vector3.Distance(Player_Bike.transform.position, Waypoint[Racers_Next_Waypoint[0]].transform.position);
 					

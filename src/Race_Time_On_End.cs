@@ -88,7 +88,8 @@ public class Race_Time_On_End : MonoBehaviour {
 				// AI laps are counted on every crossing, unlike the player branch.
 				Global_Data.Racers_Completed_Laps[C.GetComponent<Bike_Control_AI>().Racer_Number]+=1;
 			
-			if(Global_Data.Racers_Completed_Laps[C.GetComponent<Bike_Control_AI>().Racer_Number]>=Global_Data.Max_Laps)
+			// A finished AI that rides on and crosses again is not counted twice.
+			if(Global_Data.Racers_Completed_Laps[C.GetComponent<Bike_Control_AI>().Racer_Number]>=Global_Data.Max_Laps && !C.gameObject.GetComponent<Bike_Control_AI>().IsCrossed)
 			{
 				
 				Global_Data.Total_AI_Crossed+=1;

@@ -84,6 +84,9 @@ public class Race_Progress_Tests : Race_Track
 		Ride(me, 2);
 		Assert.Equal(2, Status.Current_Lap);
 		Assert.Equal(1, Status.Racers_Completed_Laps[0]);
+		// A lap up, though the AI's next waypoint is the higher.
+		Host.Run(0.2f);
+		Assert.Equal(1, Status.Current_Position);
 		Lap(ai);
 		Assert.Equal(1, Status.Racers_Completed_Laps[1]);
 
@@ -98,6 +101,24 @@ public class Race_Progress_Tests : Race_Track
 		Assert.Matches(@"^\d\d : \d\d : \d\d$", Text("Time_2"));
 		Assert.False(Parts["Name_3"].activeSelf);
 		Assert.Equal("1", Status.GetComponent<Result_UI>().Position_Text.text);
+		Assert.Empty(Host.Errors);
+	}
+
+	// An AI that has finished and crosses the line again counts once, so the player's finish
+	// waits for the other AI.
+	[Fact]
+	public void A_Finished_AI_Crossing_Again_Is_Counted_Once()
+	{
+		Build_Track(4, 2);
+		Assert.True(Run_To_Racing());
+		Status.Max_Laps = 1;
+		Ride(Player_Bike, 30);
+		Lap(AI[0]);
+		Lap(AI[0]);
+		Assert.Equal(1, Status.Total_AI_Crossed);
+		Assert.Single(Status.Racers_Name);
+		Lap(Player_Bike);
+		Assert.Equal("Autoplay", Status.Race_Status);
 		Assert.Empty(Host.Errors);
 	}
 
