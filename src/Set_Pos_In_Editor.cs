@@ -12,11 +12,10 @@ public class Set_Pos_In_Editor : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Reads the height saved by Ray_Test under the same "Path_" key; if the key is missing,
-		// GetFloat returns 0.
-		Best_Position.y = PlayerPrefs.GetFloat("Path_"+ gameObject.name);
+		// the object keeps its own height.
+		Best_Position.y = PlayerPrefs.GetFloat("Path_"+ gameObject.name, Best_Position.y);
 		transform.localPosition = Best_Position;
-		// The key is deleted after being applied once, so a second run would have no saved height
-		// to read.
+		// The key is deleted after being applied once, so a second run leaves the height as it is.
 		if(transform.localPosition.y == Best_Position.y){
 			print (gameObject.name + " - is Set to correct position.");
 			PlayerPrefs.DeleteKey("Path_"+ gameObject.name);

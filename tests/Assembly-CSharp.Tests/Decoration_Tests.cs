@@ -135,6 +135,11 @@ public class Decoration_Tests : Scene_Test
 		Host.Frame();
 		Assert.Equal(new Vector3(0, y, 0), again.transform.localPosition);
 		Assert.False(PlayerPrefs.HasKey("Path_Marker_7"));
+		// A second run, with no saved height, leaves the object where it stands.
+		again.transform.localPosition = new Vector3(0, 30, 0);
+		again.AddComponent<Set_Pos_In_Editor>();
+		Host.Frame();
+		Assert.Equal(30, again.transform.localPosition.y);
 		Assert.Empty(Host.Errors);
 	}
 }
