@@ -187,10 +187,10 @@ public class Transition_Cube_Backward : MonoBehaviour {
 		// Target_Rotation is never assigned here, so the cube turns toward y = 0.
 		if (Animate_Cube_Transition) {
 			Current_Rotation = Pivot.eulerAngles;
-			// MoveTowards steps by a fixed Speed_BG_Cube degrees per frame, with no deltaTime, so
-			// the rotation speed depends on frame rate. It stops exactly at the target, but only
-			// if the 0.8 second window is long enough for it to get there.
-			Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y , Target_Rotation , Speed_BG_Cube);
+			// Speed_BG_Cube is degrees a frame at the game's 60 fps; the step is scaled by the
+			// frame's time, so a slower device turns as far in the 0.8 second window. It stops
+			// exactly at the target.
+			Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y , Target_Rotation , Speed_BG_Cube * 60 * Time.deltaTime);
 			Pivot.eulerAngles = Current_Rotation;
 		}
 		

@@ -190,10 +190,10 @@ public class Transition_Cube_Backward_2 : MonoBehaviour {
 			
 			if (Animate_Cube_Transition) {
 				Current_Rotation = Pivot.eulerAngles;
-				// MoveTowards steps by Speed_BG_Cube per frame with no deltaTime, so the turn
-				// speed depends on frame rate; euler y is read back each frame, so the target of 0
-				// is reached from whichever side Unity reports.
-				Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y,Target_Rotation,Speed_BG_Cube);
+				// Speed_BG_Cube is degrees a frame at the game's 60 fps, scaled by the frame's time
+				// so the turn ends within its window at any frame rate; euler y is read back each
+				// frame, so the target of 0 is reached from whichever side Unity reports.
+				Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y,Target_Rotation,Speed_BG_Cube * 60 * Time.deltaTime);
 				Pivot.eulerAngles = Current_Rotation;
 			}
 

@@ -179,12 +179,12 @@ public class Transition_Cube_Forward : MonoBehaviour {
 
 		if(Animate_Cube_Transition)
 		{
-			// Each frame the y angle steps Speed_BG_Cube degrees toward 90. The step is not scaled
-			// by deltaTime, so it is degrees per frame. At 2 that is 45 frames from 0, and the
+			// The y angle steps toward 90 by Speed_BG_Cube degrees a frame at the game's 60 fps,
+			// scaled by the frame's time. At 2 that is 0.75 s from 0 at any frame rate, and the
 			// turn stops short if the 0.8 s phase ends first.
 			Current_Rotation = Pivot.eulerAngles;
 
-			Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y, Target_Rotation, Speed_BG_Cube);
+			Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y, Target_Rotation, Speed_BG_Cube * 60 * Time.deltaTime);
 
 			Pivot.eulerAngles = Current_Rotation;
 		}

@@ -205,10 +205,10 @@ public class Transition_Cube_Forward_2 : MonoBehaviour
         if (Animate_Cube_Transition)
         {
             Current_Rotation = Pivot.eulerAngles;
-            // MoveTowards gets no deltaTime, so Speed_BG_Cube is in degrees per frame and the turn
-            // takes longer at lower frame rates. eulerAngles reads back in the 0 to 360 range,
-            // which is why the target is a plain 90.
-            Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y, Target_Rotation, Speed_BG_Cube);
+            // Speed_BG_Cube is in degrees a frame at the game's 60 fps, scaled by the frame's time
+            // so the turn takes as long at lower frame rates. eulerAngles reads back in the 0 to
+            // 360 range, which is why the target is a plain 90.
+            Current_Rotation.y = Mathf.MoveTowards(Current_Rotation.y, Target_Rotation, Speed_BG_Cube * 60 * Time.deltaTime);
             Pivot.eulerAngles = Current_Rotation;
         }
 
@@ -384,8 +384,8 @@ public class Transition_Cube_Forward_2 : MonoBehaviour
         IS.Button_Next.SetActive(true);
         Animate_Menus_Hide = false;
         Animate_Cube_Transition = true;
-        // The cube gets 0.8 s to reach 90 degrees. If Speed_BG_Cube is too small for the frame
-        // rate, the turn is cut short when this flag is cleared.
+        // The cube gets 0.8 s to reach 90 degrees. If Speed_BG_Cube is too small, the turn is cut
+        // short when this flag is cleared.
         Invoke("Icons_Enter", 0.8f);
     }
     

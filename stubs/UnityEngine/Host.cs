@@ -55,9 +55,9 @@ namespace UnityEngine
 		public static GameObject Prefab(GameObject g) { g.Prefab_Root = true; return g; }
 
 		public static void Frame() { Engine.Frame(Frame_Time); }
-		public static void Run(float seconds)
+		public static void Run(float seconds, float frame_Time = Frame_Time)
 		{
-			for (float t = 0; t < seconds - 1e-4f; t += Frame_Time) Engine.Frame(Frame_Time);
+			for (float t = 0; t < seconds - 1e-4f; t += frame_Time) Engine.Frame(frame_Time);
 		}
 		// Runs frames until the condition holds or the seconds run out; true if it held.
 		public static bool Run_Until(Func<bool> condition, float seconds)

@@ -244,6 +244,29 @@ public class Menu_Tests : Menu_Test
 		Assert.Empty(Host.Errors);
 	}
 
+	// At 20 fps the cube turns as far in its 0.8 s as at the game's 60 fps: to the track screen and back.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void The_Cube_Turns_All_The_Way_At_A_Low_Frame_Rate(bool after_Events)
+	{
+		Build_Menu();
+		foreach (Type t in new[] { typeof(Transition_Cube_Forward), typeof(Transition_Cube_Backward), typeof(Transition_Cube_Forward_2), typeof(Transition_Cube_Backward_2) })
+			t.GetField("Speed_BG_Cube").SetValue(Cam.GetComponent(t), 3f);
+		if (after_Events)
+		{
+			Tap("BG_Single_Player", 4);
+			Tap("BG_Free_Run");
+		}
+		Tap(after_Events ? "Button_Next" : "BG_Multi_Player");
+		Host.Run(4, 0.05f);
+		Assert.Equal(90f, O["Pivot"].transform.eulerAngles.y, 2);
+		Tap("Button_Previous");
+		Host.Run(4, 0.05f);
+		Assert.Equal(0f, O["Pivot"].transform.eulerAngles.y, 2);
+		Assert_Menu_On(after_Events ? "Obj_Event_Selection" : "Obj_Main_Menu", "Obj_Track_Selection");
+	}
+
 	[Fact]
 	public void Info_Drops_In_And_Closes_Then_Exit_Yes_Quits()
 	{
