@@ -63,10 +63,10 @@ class Load_LightMaps : MonoBehaviour
         {
             yield return www;
             Done = true;
-            // On error nothing is done, so Next_Step is never called and the wait message stays.
+            // On error the scene keeps its own lightmaps and the race goes on.
             if (www.error != null)
             {
-
+                Camera.main.GetComponent<Global_Status>().Next_Step();
             }
             else
             {

@@ -55,7 +55,8 @@ class Load_Track : MonoBehaviour
             Done = true;
             if (www.error != null)
             {
-
+                // Without the track there is no race: the failure replaces the wait message.
+                Camera.main.GetComponent<Global_Status>().Lap_Text.text = "Track Loading Failed..";
             }
             else
             {

@@ -50,21 +50,24 @@ public class Race_Loading_Tests : Race_Level
 		Assert.Empty(Host.Errors);
 	}
 
-	// A missing bundle leaves the race waiting: no Next_Step, the wait message stays.
+	// A missing track bundle says so and leaves the race waiting; missing lightmaps leave the
+	// scene's own and the race goes on.
 	[Theory]
 	[InlineData("Track_14")]
 	[InlineData("LM_14")]
-	public void A_Missing_Bundle_Keeps_The_Race_Waiting(string missing)
+	public void A_Missing_Track_Is_Reported_And_Missing_Lightmaps_Let_The_Race_Go_On(string missing)
 	{
 		Build_Level(missing);
 		Assert.True(Bundle_Server.Wait(() => Server.Count(missing) == 1));
 		float end = Time.time + 1;
 		Assert.True(Bundle_Server.Wait(() => Time.time > end));
 
-		Assert.Equal(missing == "LM_14", GameObject.Find("Track_14(Clone)") != null);
-		Assert.Equal("Please Wait... Loading Track...", Status.Lap_Text.text);
-		Assert.False(Parts["Lap_Selection"].activeSelf);
-		Assert.True(Parts["Wait_AB"].activeSelf);
+		bool track = missing == "LM_14";
+		Assert.Equal(track, GameObject.Find("Track_14(Clone)") != null);
+		Assert.Equal(track, Parts["Lap_Selection"].activeSelf);
+		Assert.Equal(!track, Parts["Wait_AB"].activeSelf);
+		if (!track) Assert.Equal("Track Loading Failed..", Status.Lap_Text.text);
+		else Assert.Same(Kept, LightmapSettings.lightmaps[2]);
 		Assert.Empty(Host.Errors);
 	}
 }
