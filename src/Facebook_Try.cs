@@ -32,12 +32,14 @@ public class Facebook_Try : MonoBehaviour
 		if(FB.IsLoggedIn) 
 		{
 			Log_Object.GetComponent<TextMesh>().text = "You are already logged in..";
+			// The existing session's profile is fetched as after a login; Share and Invite follow.
+			FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, Show_User_Name);
+			FB.API(Util.GetPictureURL("me", 64, 64), Facebook.HttpMethod.GET, Show_Profile_Picture);
 		} 
 		else 
 		{
 			Log_Object.GetComponent<TextMesh>().text = "Login is enabled now..";
-			// Login is offered only when no session exists; an existing session leaves every
-			// button hidden.
+			// Login is offered only when no session exists.
 			Login_Button.SetActive (true);
 		}
 	}
@@ -79,9 +81,7 @@ public class Facebook_Try : MonoBehaviour
 		if (Prof_Pic.Error != null)
 		{
 			Log_Object.GetComponent<TextMesh>().text = "Failed to load profile picture. Trying Again.";
-			// On error the same request is issued again with no limit or delay, so a lasting
-			// failure keeps retrying.
-			FB.API(Util.GetPictureURL("me", 64, 64, null), Facebook.HttpMethod.GET, Show_Profile_Picture);
+			StartCoroutine(Ask_Again(Util.GetPictureURL("me", 64, 64, null), Show_Profile_Picture));
 			return;
 		}
 		IsPicFetched = true;
@@ -98,7 +98,7 @@ public class Facebook_Try : MonoBehaviour
 		if (U_Name.Error != null)
 		{
 			Log_Object.GetComponent<TextMesh>().text = "Failed to Fetch Profile Name.. Trying Again.";
-			FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, Show_User_Name);
+			StartCoroutine(Ask_Again("/me?fields=id,first_name", Show_User_Name));
 			return;
 		}
 		IsNameFetched = true;
@@ -110,6 +110,13 @@ public class Facebook_Try : MonoBehaviour
 		{
 			Enable_All_Buttons ();
 		}
+	}
+	// A failed request is asked again after 10 s, not at once, so a lasting failure does not flood
+	// the network.
+	IEnumerator Ask_Again(string Query, FacebookDelegate Callback)
+	{
+		yield return new WaitForSeconds(10f);
+		FB.API(Query, Facebook.HttpMethod.GET, Callback);
 	}
 	void Enable_All_Buttons()
 	{

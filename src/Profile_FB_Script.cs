@@ -77,8 +77,8 @@ public class Profile_FB_Script : MonoBehaviour
 	{
 		if (Prof_Pic.Error != null)
 		{
-			// Retries without limit, the same as the name request below.
-			FB.API(Util.GetPictureURL("me", 256, 256, null), Facebook.HttpMethod.GET, Show_Profile_Picture);
+			// Asked again after a wait, the same as the name request below.
+			StartCoroutine(Ask_Again(Util.GetPictureURL("me", 256, 256, null), Show_Profile_Picture));
 			return;
 		}
 		IsPicFetched = true;
@@ -92,7 +92,7 @@ public class Profile_FB_Script : MonoBehaviour
 	{
 		if (U_Name.Error != null)
 		{
-			FB.API("/me?fields=id,first_name", Facebook.HttpMethod.GET, Show_User_Name);
+			StartCoroutine(Ask_Again("/me?fields=id,first_name", Show_User_Name));
 			return;
 		}
 		IsNameFetched = true;
@@ -105,6 +105,13 @@ public class Profile_FB_Script : MonoBehaviour
 		{
 			Enable_All_Buttons ();
 		}
+	}
+	// A failed request is asked again after 10 s, not at once, so a lasting failure does not flood
+	// the network.
+	IEnumerator Ask_Again(string Query, FacebookDelegate Callback)
+	{
+		yield return new WaitForSeconds(10f);
+		FB.API(Query, Facebook.HttpMethod.GET, Callback);
 	}
 	void Enable_All_Buttons()
 	{

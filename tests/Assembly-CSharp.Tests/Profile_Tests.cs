@@ -58,22 +58,25 @@ public class Profile_Tests : Menu_Test
 		Assert.True(FB.IsLoggedIn);
 	}
 
+	// A fetch error asks again after a wait, not at once.
 	[Fact]
-	public void A_Fetch_Error_Asks_Again()
+	public void A_Fetch_Error_Asks_Again_After_A_Wait()
 	{
 		FB.Failing_API_Calls = 2;
 		Open_Profile_And_Log_In();
+		Host.Run(5);
+		Assert.Equal(2, FB.API_Calls.Count);
+		Host.Run(5.1f);
 		Assert.Equal(4, FB.API_Calls.Count);
 		Assert.Equal("Ana", PlayerPrefs.GetString("Player_Name"));
 		Assert.True(O["Share_Button"].activeSelf);
 		Assert.True(O["Invite_Button"].activeSelf);
 	}
 
-	[Fact]
-	public void Facebook_Try_Logs_In_After_A_Cancel_Shows_The_Name_And_A_Small_Picture_Then_Shares_And_Invites()
+	// Facebook_Try on its own screen, after FB.Init has called back.
+	Facebook_Try Build_Facebook_Try()
 	{
 		FB.Local_First_Name = "Ana";
-		FB.Cancel_Login = true;
 		Facebook_Try fb = null;
 		Host.Load(() =>
 		{
@@ -85,6 +88,14 @@ public class Profile_Tests : Menu_Test
 			Wire(fb);
 		});
 		Host.Frame();
+		return fb;
+	}
+
+	[Fact]
+	public void Facebook_Try_Logs_In_After_A_Cancel_Shows_The_Name_And_A_Small_Picture_Then_Shares_And_Invites()
+	{
+		FB.Cancel_Login = true;
+		Facebook_Try fb = Build_Facebook_Try();
 		Assert.True(O["Login_Button"].activeSelf);
 		Assert.False(O["Share_Button"].activeSelf);
 
@@ -108,6 +119,25 @@ public class Profile_Tests : Menu_Test
 		fb.Invite_Friends();
 		Assert.Single(FB.Feeds);
 		Assert.Single(FB.App_Requests);
+		Assert.Empty(Host.Errors);
+	}
+
+	// A session already open at start fetches the profile, asking again after a wait when a fetch
+	// fails, and then offers Share and Invite.
+	[Fact]
+	public void Facebook_Try_With_A_Session_Fetches_The_Profile()
+	{
+		FB.Login();
+		Host.Frame();
+		FB.Failing_API_Calls = 1;
+		Build_Facebook_Try();
+		Host.Run(5);
+		Assert.Equal(2, FB.API_Calls.Count);
+		Assert.False(O["Login_Button"].activeSelf || O["Share_Button"].activeSelf);
+		Host.Run(5.1f);
+		Assert.Equal(3, FB.API_Calls.Count);
+		Assert.Equal("Hello : Ana", O["User_Name"].GetComponent<TextMesh>().text);
+		Assert.True(O["Share_Button"].activeSelf && O["Invite_Button"].activeSelf);
 		Assert.Empty(Host.Errors);
 	}
 }
