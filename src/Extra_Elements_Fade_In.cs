@@ -30,7 +30,10 @@ public class Extra_Elements_Fade_In : MonoBehaviour {
 		if(Application.platform == RuntimePlatform.Android)
 		{
 
-			Element_2.SetActive(false);
+			if( Element_2 )
+			{
+				Element_2.SetActive(false);
+			}
 			Net_Shine.SetActive( false);
 		}
 

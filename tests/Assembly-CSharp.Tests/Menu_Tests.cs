@@ -267,6 +267,23 @@ public class Menu_Tests : Menu_Test
 		Assert_Menu_On(after_Events ? "Obj_Event_Selection" : "Obj_Main_Menu", "Obj_Track_Selection");
 	}
 
+	// On Android Net_Shine is hidden, also where no second element is set.
+	[Fact]
+	public void On_Android_The_Fade_In_Hides_Net_Shine_Without_A_Second_Element()
+	{
+		Host.Set_Platform(RuntimePlatform.Android);
+		Extra_Elements_Fade_In fade = null;
+		Host.Load(() =>
+		{
+			fade = Make("Main Camera").AddComponent<Extra_Elements_Fade_In>();
+			fade.Element_1 = Shown("Element_1");
+			fade.Net_Shine = Shown("Net_Shine");
+		});
+		Host.Frame();
+		Assert.False(fade.Net_Shine.activeSelf);
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Info_Drops_In_And_Closes_Then_Exit_Yes_Quits()
 	{
