@@ -72,6 +72,8 @@ class Download_LightMaps : MonoBehaviour
             // Stopping by name works only because Trigger_Download starts the coroutine with the
             // same string.
             StopCoroutine("Start_Download");
+            // A stopped coroutine leaves its using block unfinished, so the request is released here.
+            www.Dispose();
             if (Application.loadedLevel == 1)
             {
                 Progress_Bar.localScale = new Vector3(0, 1, 1);
@@ -145,12 +147,12 @@ class Download_LightMaps : MonoBehaviour
                 {
                     Log_2.SetActive(false);
                     Log.text = "Download Failed..";
-
-                    // After a failure the chain moves on to Next_Track only in scene 1.
-                    if (Next_Track)
-                    {
-                        Next_Track.Trigger_Download();
-                    }
+                }
+                // After a failure the chain moves on to Next_Track in every scene, as after a
+                // failed track package.
+                if (Next_Track)
+                {
+                    Next_Track.Trigger_Download();
                 }
                 // Track_Number 15 ends the chain; reaching it, whether it failed or succeeded,
                 // starts the retry scan for unfinished tracks.

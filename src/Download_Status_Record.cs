@@ -112,6 +112,7 @@ public class Download_Status_Record : MonoBehaviour
         if (url.error != null)
         {
 
+            url.Dispose();
             yield return new WaitForSeconds(10f);
             Try_Download_Again(Track_Number);
 

@@ -206,6 +206,21 @@ public class Download_Tests : Race_Level
 		Assert.Empty(Host.Errors);
 	}
 
+	// In a race level too, a failed lightmap bundle passes the chain on to the next track.
+	[Fact]
+	public void In_A_Race_Level_A_Failed_Lightmap_Passes_To_The_Next_Track()
+	{
+		Server.Held.Add("Track_14");
+		Build_Menu(new[] { 14, 15 }, "LM_14");
+		Host.Register_Level(4, () => Build_Race());
+		Assert.True(Bundle_Server.Wait(() => Tracks[0].Download_Progress > 0));
+		Application.LoadLevel(4);
+		Server.Release();
+		Assert.True(Bundle_Server.Wait(() => Record.Track_Record[1]));
+		Assert.Equal(1, Server.Count("Track_15"));
+		Assert.Empty(Host.Errors);
+	}
+
 	[Fact]
 	public void Menu_Progress_Text_And_Bar_Follow_Each_Stage()
 	{
