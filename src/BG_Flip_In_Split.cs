@@ -72,20 +72,19 @@ public class BG_Flip_In_Split : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
+		// Lerp by speed * deltaTime closes about 0.35% of the gap per frame at 60 fps, so a
+		// 180 degree turn eases in slowly and doesn't fully arrive before the next flip. The
+		// angles are eased once a frame, before the loop hands them to every track.
+		New_Rotation_1.x = Mathf.Lerp(New_Rotation_1.x, Target_Angle_1, speed * Time.deltaTime);
+		New_Rotation_2.x = Mathf.Lerp(New_Rotation_2.x, Target_Angle_2, speed * Time.deltaTime);
+		New_Rotation_3.x = Mathf.Lerp(New_Rotation_3.x, Target_Angle_3, speed * Time.deltaTime);
+
 		for( i=0 ; i<Total_Tracks ; i++)
 		{
 		
-			// Lerp by speed * deltaTime closes about 0.35% of the gap per frame at 60 fps, so a
-			// 180 degree turn eases in slowly and doesn't fully arrive before the next flip.
-			New_Rotation_1.x = Mathf.Lerp(New_Rotation_1.x, Target_Angle_1, speed * Time.deltaTime);
-			
 			Part_1[i].localEulerAngles = New_Rotation_1;
 			
-			New_Rotation_2.x = Mathf.Lerp(New_Rotation_2.x, Target_Angle_2, speed * Time.deltaTime);
-			
 			Part_2[i].localEulerAngles = New_Rotation_2;
-			
-			New_Rotation_3.x = Mathf.Lerp(New_Rotation_3.x, Target_Angle_3, speed * Time.deltaTime);
 			
 			Part_3[i].localEulerAngles = New_Rotation_3;
 

@@ -226,6 +226,7 @@ public class Bike_Selection : MonoBehaviour
 
 		if(Input.GetMouseButtonDown(0))
 		{
+			Obj_Name=string.Empty;
 			Ray ray=UI_Cam.camera.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray,out H))
 			{

@@ -166,11 +166,11 @@ public class InGame_UI : MonoBehaviour {
 			Mesh_Speed[2].GetComponent<MeshFilter>().mesh = Digits_Digital[Speed_Val_2];
 		}
 		else if(Speed<0 && Speed>-10){
-			// Reverse speeds from -1 to -9 show their absolute value; -10 and below leave the
-			// display unchanged.
+			// Reverse speeds from -1 to -9 show their absolute value, with blanks before it as
+			// forward single digits have; -10 and below leave the display unchanged.
 			int a=Speed*-1;
 			Speed_Val_0=a;
-			Speed_Val_1=(a/10)%10;
+			Speed_Val_1=10;
 			Speed_Val_2=10;
 			Mesh_Speed[0].GetComponent<MeshFilter>().mesh = Digits_Digital[Speed_Val_0];
 			Mesh_Speed[1].GetComponent<MeshFilter>().mesh = Digits_Digital[Speed_Val_1];

@@ -30,7 +30,8 @@ public class InfoText_Animation : MonoBehaviour {
 		Index = 0;
 		Target_Length = T.Length;
 
-		// Calling this again before the previous run ends starts a second repeat at the same time.
+		// Calling this again before the previous run ends replaces that run's repeat.
+		CancelInvoke("Current_Animation");
 		InvokeRepeating("Current_Animation", 0.1f, Animate_Speed);
 	}
 

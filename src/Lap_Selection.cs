@@ -70,6 +70,7 @@ public class Lap_Selection : MonoBehaviour
 		// the background.
 		if(Input.GetKeyDown(KeyCode.Mouse0))
 		{
+			Obj_Name = string.Empty;
 			R = Cam_UI.camera.ScreenPointToRay(Input.mousePosition);
 		if(Physics.Raycast(R,out H))
 				Obj_Name = H.collider.name;

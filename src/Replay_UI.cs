@@ -100,10 +100,11 @@ public class Replay_UI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Each call queues one more Set_Hide_Val; earlier queued calls still run.
+	/// Each call queues Set_Hide_Val anew, cancelling the one queued earlier.
 	/// </summary>
 	public void Show_Button(){
 		Dir = 0;
+		CancelInvoke("Set_Hide_Val");
 		Invoke("Set_Hide_Val", Wait_Time);
 	}
 	

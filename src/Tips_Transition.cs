@@ -70,6 +70,9 @@ public class Tips_Transition : MonoBehaviour {
 
         Current_Speed = Speed_Up;
 
+        // The text is changed while the tip is hidden, as it starts back up.
+        Obj_Tips.GetComponent<TextMesh>().text = Tips[Current_Tip];
+
         Invoke("Push_Down", Stay_Time);
     }
 
@@ -87,10 +90,6 @@ public class Tips_Transition : MonoBehaviour {
         {
             Current_Tip = 0;
         }
-
-        // The text is changed as the drop begins, so the new tip can be seen while the old one is
-        // leaving.
-        Obj_Tips.GetComponent<TextMesh>().text = Tips[Current_Tip];
 
         Invoke("Push_Up", Delay);
     }

@@ -59,8 +59,9 @@ public class Track_Input : MonoBehaviour
 			if(Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				// Pressing resets the smoothed position so a new swipe starts without leftover
-				// spin.
+				// spin, and forgets the button the last touch began on.
 				Current_Pos = Input.GetTouch(0).position.y;
+				Obj_Name = string.Empty;
 			}
 
 			Target_Pos = Input.GetTouch(0).position.y;
@@ -85,9 +86,6 @@ public class Track_Input : MonoBehaviour
 				// A button fires only if touch began and ended on it, so sliding off cancels.
 				if(Input.GetTouch(0).phase == TouchPhase.Ended)
 				{
-					Plane_Back.renderer.material.mainTexture = Tex_Back_Normal;
-					Plane_Next.renderer.material.mainTexture = Tex_Next_Normal;
-
 					if(H.collider.name == "UI_Next" && Obj_Name == "UI_Next")
 					{
 						Play_Heavy_Beep();
@@ -101,6 +99,13 @@ public class Track_Input : MonoBehaviour
 						Loading_Object.GetComponent<Loading_Screen>().Show_Loading_Screen(2);
 					}
 				}
+			}
+
+			// Any release resets the highlights, also where the ray hits nothing.
+			if(Input.GetTouch(0).phase == TouchPhase.Ended)
+			{
+				Plane_Back.renderer.material.mainTexture = Tex_Back_Normal;
+				Plane_Next.renderer.material.mainTexture = Tex_Next_Normal;
 			}
 		}
 

@@ -89,6 +89,7 @@ public class Track_Selection : MonoBehaviour {
         if(Input.GetKeyDown(KeyCode.Mouse0))
         {
             Begin_X = Input.mousePosition.x;
+            Obj_Name = string.Empty;
 
             R = Cam_UI.camera.ScreenPointToRay(Input.mousePosition);
 

@@ -282,6 +282,8 @@ public class Transition_Cube_Backward_2 : MonoBehaviour {
 
 	public 	void Start_Cube_Transition_Forward() {
 
+		// The incoming text waits for its phase again on every start.
+		Allow_Right = false;
 		Set_Necessary_Values();
 		// The short delay gives one frame or more for the values set above to apply before the
 		// tracks start gathering.

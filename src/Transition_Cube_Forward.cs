@@ -120,8 +120,8 @@ public class Transition_Cube_Forward : MonoBehaviour {
 	/// </summary>
 	void Update () {
 
-		// Allow_Right is never cleared here, so the text keeps easing toward x = -50 in local
-		// space for as long as Update runs.
+		// Allow_Right is cleared only when the next transition starts, so the text keeps easing
+		// toward x = -50 in local space for as long as Update runs.
 		if(Allow_Right)
 		{
 			New_Text_Pos_2 = Text_Target.transform.localPosition;
@@ -276,6 +276,8 @@ public class Transition_Cube_Forward : MonoBehaviour {
 	/// </summary>
 	public void Start_Cube_Transition_Forward () {
 
+		// The incoming text waits for its phase again on every start.
+		Allow_Right = false;
 		Set_Necessary_Values();
 		Invoke("Menus_Together", 0.1f);
 	}

@@ -301,6 +301,8 @@ public class Transition_Cube_Forward_2 : MonoBehaviour
 
     public void Start_Cube_Transition_Forward()
     {
+        // The incoming text waits for its phase again on every start.
+        Allow_Right = false;
         Set_Necessary_Values();
         // The timing is 0.1 s before gathering, then 0.5 s, 0.5 s, 0.8 s, 0.5 s and 0.7 s between
         // steps, so controls return about 3.1 s after enabling. Because Lerp never arrives

@@ -108,7 +108,7 @@ public class Transition_Flip_Forward : MonoBehaviour {
 	void Update()
 	{
 		// The target text eases toward local x -50. Allow_Right is set in Target_Menus_Enter and
-		// is never cleared here.
+		// cleared when the next transition starts.
 		if (Allow_Right) 
 		{
 			New_Text_Pos_2 = Text_Target.transform.localPosition;
@@ -254,6 +254,8 @@ public class Transition_Flip_Forward : MonoBehaviour {
 //	Function that starts Flip forward animation
 	private void Start_Flip_Forward_Transition()
 	{	
+		// The incoming text waits for its phase again on every start.
+		Allow_Right = false;
 		Set_Necessary_Values ();
 		// The total runtime is about 0.1+0.5+0.5+0.3+0.7+0.3+0.5+0.6 = 3.5 s.
 		Invoke("Current_Menus_Together", 0.1f);

@@ -132,6 +132,8 @@ public class Transition_Switch_Forward : MonoBehaviour {
 		}
 	}
 	public void Start_Transition_Switch_Forward_Transition () {
+		// The incoming text waits for its phase again on every start.
+		Allow_Right = false;
 		Initialization ();
 	}
 	private void Initialization () {

@@ -187,7 +187,7 @@ public class Menu_Tests : Menu_Test
 	public void Single_Player_Flips_To_The_Events_On_To_The_Tracks_And_Back_And_Tutorials_Load_Level_4()
 	{
 		Build_Menu();
-		Host.Run(3.5f);
+		Host.Run(4.5f);
 		Assert.NotEqual(Vector2.zero, O["BG_1"].renderer.material.mainTextureOffset);
 		Assert.Equal("Tip 2", O["Tips"].GetComponent<TextMesh>().text);
 
