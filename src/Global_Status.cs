@@ -1119,10 +1119,10 @@ public class Global_Status : MonoBehaviour
 	{
 		if(Selected_Event != 1 && Total_AI_Crossed <= Max_AI)
 		{
-			// With only two racers the player's place is compared directly instead of through
-			// Positions, except in Elimination, whose countdown reads Positions: laps first, then
-			// the next waypoint. When the two distances are exactly equal, Current_Position keeps
-			// its previous value.
+			// With only two racers the player's place is compared directly, laps first and then the
+			// next waypoint, instead of through Positions, except in Elimination, whose countdown
+			// reads Positions. When the two distances are exactly equal, Current_Position keeps its
+			// previous value.
 			if(Total_Racers == 2 && Selected_Event != 5)
 			{
 				if(Racers_Completed_Laps[0] != Racers_Completed_Laps[1])
