@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class Destroy_ME : MonoBehaviour {
 	
-	float F = 1;
+	float Destroy_Delay = 1;
 	void Awake (){
 		// Removes the object one second after it is created.
-		Destroy (gameObject, F);
+		Destroy (gameObject, Destroy_Delay);
 	}
 }

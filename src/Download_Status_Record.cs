@@ -102,7 +102,7 @@ public class Download_Status_Record : MonoBehaviour
         StartCoroutine(Check_Connection_And_Download(Index));
     }
 
-    IEnumerator Check_Connection_And_Download(int Track_Number)
+    IEnumerator Check_Connection_And_Download(int Track_Index)
     {
 
         // This request only checks the connection; on error it waits 10 s and tries again, with no
@@ -114,14 +114,14 @@ public class Download_Status_Record : MonoBehaviour
 
             url.Dispose();
             yield return new WaitForSeconds(10f);
-            Try_Download_Again(Track_Number);
+            Try_Download_Again(Track_Index);
 
         }
         else
         {
 
             // Ignored by Download_Track while that track's download is already running.
-            Download_Track_List[Track_Number].GetComponent<Download_Track>().Trigger_Download();
+            Download_Track_List[Track_Index].GetComponent<Download_Track>().Trigger_Download();
         }
     }
 }

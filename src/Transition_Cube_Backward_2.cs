@@ -274,13 +274,13 @@ public class Transition_Cube_Backward_2 : MonoBehaviour {
 	/// Every enable restarts the whole sequence, including its Invoke chain.
 	/// </summary>
 	void OnEnable() {
-		Start_Cube_Transition_Forward();
+		Start_Cube_Transition_Backward();
 	}
 
 				//	This is the method that defines and operates the whole process backward cube
 
 
-	public 	void Start_Cube_Transition_Forward() {
+	public 	void Start_Cube_Transition_Backward() {
 
 		// The incoming text waits for its phase again on every start.
 		Allow_Right = false;

@@ -53,7 +53,7 @@ public class Transition_Switch_Backward : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		Start_Transition_Switch_Forward_Transition ();
+		Start_Transition_Switch_Backward_Transition ();
 	}
 
 	void Update () {
@@ -147,7 +147,7 @@ public class Transition_Switch_Backward : MonoBehaviour {
 			Obj_Profile.transform.position = New_Position;
 		}
 	}
-	public void Start_Transition_Switch_Forward_Transition () {
+	public void Start_Transition_Switch_Backward_Transition () {
 		Initialization ();
 	}
 	private void Initialization () {
