@@ -310,8 +310,7 @@ public class Global_Status : MonoBehaviour
 		// The menu music object is destroyed so that only the race clip on the main camera plays.
 		if(GameObject.Find("Music_Object"))
 		{
-			GameObject g = GameObject.Find("Music_Object");
-			Destroy(g);
+			Destroy(GameObject.Find("Music_Object"));
 		}
 		
 		Camera.main.audio.clip = Audio_Race;
@@ -530,7 +529,7 @@ public class Global_Status : MonoBehaviour
 			
 			Target_Text.SetActive(true);
 			
-			Target_Text.GetComponent<TextMesh>().text = "Target - " + Minute + ":" + Second + ":" + Mili_Seconds[0] + (string.Empty) + Mili_Seconds[1];
+			Target_Text.GetComponent<TextMesh>().text = "Target - " + Minute + ":" + Second + ":" + Mili_Seconds[0] + string.Empty + Mili_Seconds[1];
 			
 			if(Selected_Track == 1)
 				Enable_Game();
@@ -597,8 +596,7 @@ public class Global_Status : MonoBehaviour
 		Elimination_Warning.SetActive(false);
 		Text_Countdown.SetActive(false);
 		
-		GoogleUniversalAnalytics gua = GoogleUniversalAnalytics.Instance;
-		gua.sendEventHit(Event_Name, "Started", null, Selected_Event);
+		GoogleUniversalAnalytics.Instance.sendEventHit(Event_Name, "Started", null, Selected_Event);
 	}
 	
     /// <summary>
@@ -997,7 +995,7 @@ public class Global_Status : MonoBehaviour
 	public void Set_Player_Time()
 	{
 		// The two digits come from InGame_UI, with Mili_Val_1 as the leading digit.
-		Player_Time_Mili_Seconds = GameUI.Mili_Val_1.ToString() + (string.Empty) + GameUI.Mili_Val_0.ToString();
+		Player_Time_Mili_Seconds = GameUI.Mili_Val_1.ToString() + string.Empty + GameUI.Mili_Val_0.ToString();
 		if(T_Minutes > 9)
 		Player_Time_Minutes = T_Minutes.ToString();
 		else
@@ -1091,7 +1089,7 @@ public class Global_Status : MonoBehaviour
 			Racers_Time_Minutes.Add(T_Minutes.ToString());
 		else
 			Racers_Time_Minutes.Add("0" + T_Minutes.ToString());
-		Racers_Time_Mili_Seconds.Add(GameUI.Mili_Val_1.ToString() + (string.Empty) + GameUI.Mili_Val_0.ToString());
+		Racers_Time_Mili_Seconds.Add(GameUI.Mili_Val_1.ToString() + string.Empty + GameUI.Mili_Val_0.ToString());
 	}
 	
 	public void Set_Enable_Collision()

@@ -168,8 +168,7 @@ public class InGame_UI : MonoBehaviour {
 		else if(Speed<0 && Speed>-10){
 			// Reverse speeds from -1 to -9 show their absolute value, with blanks before it as
 			// forward single digits have; -10 and below leave the display unchanged.
-			int a=Speed*-1;
-			Speed_Val_0=a;
+			Speed_Val_0=Speed*-1;
 			Speed_Val_1=10;
 			Speed_Val_2=10;
 			Mesh_Speed[0].GetComponent<MeshFilter>().mesh = Digits_Digital[Speed_Val_0];
