@@ -167,7 +167,7 @@ public class Bike_Selection : MonoBehaviour
 
 		Rotate_Angle=180;
 
-		BConfig=this.gameObject.GetComponent<Bike_Configurations>();
+		BConfig=gameObject.GetComponent<Bike_Configurations>();
 		BConfig.Selected_Bike=(Current_Bike-1);
 		BConfig.Set_Config_UI();
 

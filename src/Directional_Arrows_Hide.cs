@@ -44,7 +44,7 @@ public class Directional_Arrows_Hide : MonoBehaviour {
 			// Color equality here compares approximately, which lets the loop end.
 			if(Current_Color == Col_Trans){
 				Allow = false;
-				this.enabled=false;
+				enabled=false;
 			}
 		}
 	}
